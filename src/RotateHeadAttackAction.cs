@@ -1,0 +1,7 @@
+/// <summary>
+/// Body action with no behaviour of its own beyond FSMActionBoss.
+/// </summary>
+public class RotateHeadAttackAction : FSMActionBoss
+{
+    
+}

@@ -1,0 +1,84 @@
+using System;
+using PlayFab.ClientModels;
+using UnityEngine;
+
+[Singleton("ServerTime", true)]
+public class ServerTime : Singleton<ServerTime>
+{
+	public DateTime currentTimeServer;
+	public bool isHasTimeServer;
+
+	public ServerTime()
+	{
+	}
+
+	public override void Awake()
+	{
+		base.Awake();
+		// Init runs only on the instance that base Awake kept.
+		if (!this.isDestroy)
+		{
+			Singleton<ServerTime>.Instance.Init();
+		}
+	}
+
+	public void LogginPlayFab()
+	{
+		if (!PlayfabHelper.isLoggedIn())
+		{
+			PlayfabHelper.LoginPlayfab(new Action<LoginResult>(this.CallBackLogin), new Action<PlayFab.PlayFabError>(this.Error));
+		}
+		else
+		{
+			PlayfabHelper.GetTime(delegate(DateTime time)
+			{
+				this.currentTimeServer = time;
+				this.isHasTimeServer = true;
+			}, delegate()
+			{
+				if (!this.isHasTimeServer)
+				{
+					this.isHasTimeServer = false;
+				}
+			});
+		}
+	}
+
+	private void CallBackLogin(LoginResult result)
+	{
+		PlayfabHelper.GetTime(delegate(DateTime time)
+		{
+			this.currentTimeServer = time;
+			this.isHasTimeServer = true;
+		}, delegate()
+		{
+			if (!this.isHasTimeServer)
+			{
+				this.isHasTimeServer = false;
+			}
+		});
+	}
+
+	private void Error(PlayFab.PlayFabError err)
+	{
+	}
+
+	public DateTime GetTime()
+	{
+		DateTime result;
+		if (this.isHasTimeServer)
+		{
+			// Adds the seconds since app start to the stored server time. For example, a stored
+			// 12:00:00 with 90 s since startup gives 12:01:30.
+			result = this.currentTimeServer.AddSeconds((double)Time.realtimeSinceStartup);
+		}
+		else
+		{
+			this.LogginPlayFab();
+			// MinValue means there is no server time yet. The call above starts a login or time
+			// fetch, so a later call can return real time.
+			result = DateTime.MinValue;
+		}
+		return result;
+	}
+}

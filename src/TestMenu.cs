@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[Singleton("TestMenu", true)]
+public class TestMenu : SingletonUICanvas<TestMenu>
+{
+	public GameObject menuItemPrefab;
+
+	public GameObject menuContainer;
+
+	public TestMenu()
+	{
+	}
+
+	private void Start()
+	{
+		base.canvas.renderMode = RenderMode.ScreenSpaceOverlay;
+	}
+
+	public void AddCommand(string command, Action action)
+	{
+		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.menuItemPrefab);
+
+		// Passing false keeps the prefab's local layout, so the item fits inside the container.
+		gameObject.transform.SetParent(this.menuContainer.transform, false);
+
+		// The prefab may be stored inactive, so each new item is switched on.
+		gameObject.SetActive(true);
+
+		gameObject.GetComponent<Text>().text = command;
+
+		gameObject.GetComponent<Button>().onClick.AddListener(delegate()
+		{
+			action();
+		});
+	}
+}

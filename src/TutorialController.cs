@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class TutorialController : MonoBehaviour
+{
+    public bool isEndTutPlay;
+    public bool isOnlyPlayCampaign;
+    public TutorialView tutorialView;
+
+    public void ShowTutorial(Camera mainCamera, Vector3 posTut)
+    {
+        tutorialView.SetUpCanvas(mainCamera);
+        tutorialView.Show(true);
+        tutorialView.SetPositionTutorial(posTut);
+        tutorialView.ActiveCirle(true);
+    }
+
+    /// <summary>
+    /// The default call hides the view; passing false shows it again.
+    /// </summary>
+    public void HideTutorial(bool isHide = true)
+    {
+        tutorialView.Show(!isHide);
+    }
+
+    /// <summary>
+    /// The campaign-only tutorial applies only when the remote flag is on and the reached level is
+    /// below 3, so levels 0 to 2 qualify. In every other case the flag is cleared.
+    /// </summary>
+    public void CheckTutorial()
+    {
+        if (RocketRemoteConfig.GetConfig("show_Tut_StartGame").BooleanValue)
+        {
+            if (Singleton<PlayerDataManager>.Instance.GetLevelReached() < 3)
+            {
+                isOnlyPlayCampaign = true;
+            }
+            else
+            {
+                isOnlyPlayCampaign = false;
+            }
+        }
+        else
+        {
+            isOnlyPlayCampaign = false;
+        }
+    }
+}

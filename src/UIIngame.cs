@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using SkyForce;
+
+public class UIIngame : Singleton<UIIngame>
+{
+    public Button btTapToStart;
+    public UIWinController uiWinController;
+
+    private void Start()
+    {
+        InitUI();
+    }
+
+    public void InitUI()
+    {
+        // Listeners are added without being removed first, so InitUI must run only once per scene
+        // load.
+        btTapToStart.onClick.AddListener(TapToStart);
+        uiWinController.Init();
+    }
+
+    public void TapToStart()
+    {
+        // The state change comes before hiding the button, so the game is already in InGame when
+        // the start prompt disappears.
+        Singleton<GameController>.Instance.fsmController.ChangeState(GameState.InGame);
+        btTapToStart.gameObject.SetActive(false);
+    }
+
+    public void Replay()
+    {
+        SceneManager.LoadScene("GamePlay");
+    }
+
+    public void ShowUIWin()
+    {
+        uiWinController.gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// This shows the same win panel, so the loss screen offers the same replay button.
+    /// </summary>
+    public void ShowUILose()
+    {
+        uiWinController.gameObject.SetActive(true);
+    }
+}
