@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Game.Const;
 using UnityEngine.SceneManagement;
 
 public class MainMenu : MonoBehaviour

@@ -486,7 +486,7 @@ public class MapController : MonoBehaviour
             {
                 var enemyPath = Singleton<GameController>.Instance.poolController.SpawnEnemy(dataPath.listEnemy[i], path.splineNodes[0].Position).GetComponent<EnemyMoveFollowPath>();
                 enemyPath.InitInfor(dataPath);
-                enemyPath.InitPath(path);
+                enemyPath.InitPath(path, dataPath.wrapMode);
                 if (dataPath.isDropItem && i == dataPath.indexEnemyDropItem)
                 {
                     enemyPath.isDropItem = true;

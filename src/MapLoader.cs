@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using BrivaNix;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using SkyForce;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TMPro;
 
 /// <summary>
 /// Holds inspector-assigned references; each stays null until set in the scene.

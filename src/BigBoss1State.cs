@@ -1,0 +1,7 @@
+public enum BigBoss1State
+{
+    StartMove,
+    SpawnEnemy,
+    MoveAI,
+    Finish
+}

@@ -1,0 +1,6 @@
+namespace BrivaNix
+{
+	public class GetWarSessionInfoRequest
+	{
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Raised by explosions; CameraController answers with the shake animation.
+/// </summary>
+public class EventShakingCamera : GameEvent
+{
+}

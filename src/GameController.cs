@@ -1,0 +1,221 @@
+using System.Collections.Generic;
+using UnityEngine;
+using SkyForce;
+
+/// <summary>
+/// Owns the GamePlay loop: while the FSM is in InGame it scrolls the map, starts waves, updates
+/// enemies, items and bombs, feeds the combo and mission HUD, and ends the level on a win or loss.
+/// </summary>
+public class GameController : Singleton<GameController>
+{
+    public PoolController poolController;
+    public GameData data = new GameData();
+    public ShipController shipController;
+    public ItemController itemController;
+    public LevelController levelController;
+    public MapController mapController;
+    public FSMGameController fsmController = new FSMGameController();
+    public UIController uiController;
+    public DataLevelComplete dataLevelComplete = new DataLevelComplete();
+    public List<EnemyController> listEnemy = new List<EnemyController>();
+    public bool isActionIngame;
+    public SkillBombController skillBombController;
+    public ComboView comboView;
+    public UIMissionIngame uiMissionIngame;
+
+    /// <summary>
+    /// A kill within this many seconds of the previous one continues the combo.
+    /// </summary>
+    [SerializeField] private float timeCombo = 1.5f;
+    /// <summary>
+    /// Enemy hp grows by this fraction for every cleared Endless round.
+    /// </summary>
+    [SerializeField] private float hpBonusEndlessRound = 0.1f;
+
+    private int countCombo;
+    private float tmpTimeCombo;
+    private int numStationRepair;
+    private int numKillShown;
+    private int roundEndless;
+
+    private void Start()
+    {
+        if (isDestroy)
+        {
+            return;
+        }
+
+        poolController.InitPool();
+        levelController.Load(Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect());
+        mapController.InitData();
+        skillBombController.Init(this);
+        uiMissionIngame.Init();
+    }
+
+    private void Update()
+    {
+        if (isDestroy || fsmController.GameFSM.currentState != fsmController.inGameState)
+        {
+            return;
+        }
+
+        isActionIngame = true;
+        // Play time of the run; PvP logs item pickups with it and zone 0 shows it as the mission.
+        data.pvpTimePlay += Time.deltaTime;
+        mapController.UpdateMap();
+        mapController.UpdateWaves();
+        mapController.moveBgStart.UpdateMove();
+
+        // A copy, since an enemy may remove itself or others while it updates.
+        List<EnemyController> enemies = new List<EnemyController>(listEnemy);
+        for (int i = 0; i < enemies.Count; i++)
+        {
+            if (enemies[i].gameObject.activeSelf)
+            {
+                enemies[i].UpdateEnemy(Vector3.down);
+            }
+        }
+
+        itemController.UpdateItems();
+        skillBombController.UpdateBomb();
+        UpdateCombo();
+        UpdateMission();
+        CheckEndGame();
+    }
+
+    /// <summary>
+    /// The ship's death is checked first. In Endless mode a cleared round loads the next one instead
+    /// of winning.
+    /// </summary>
+    private void CheckEndGame()
+    {
+        if (shipController.hp <= 0)
+        {
+            EndGame(GameState.Lose);
+            Singleton<UIIngame>.Instance.ShowUILose();
+            return;
+        }
+
+        if (mapController.isWaveEnd && listEnemy.Count == 0)
+        {
+            if (Singleton<GameManager>.Instance.profileUser.GetCurrentGameModeSelect() == GameMode.Endless)
+            {
+                roundEndless++;
+                levelController.Load(Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect());
+                mapController.SetupDataEndless();
+                return;
+            }
+
+            EndGame(GameState.Win);
+            Singleton<UIIngame>.Instance.ShowUIWin();
+        }
+    }
+
+    private void EndGame(GameState state)
+    {
+        fsmController.ChangeState(state);
+        isActionIngame = false;
+        mapController.isStopBG = true;
+        if (countCombo > 1)
+        {
+            comboView.ActiveShowCombo(false);
+        }
+        countCombo = 0;
+    }
+
+    /// <summary>
+    /// 1 outside Endless; each cleared Endless round adds hpBonusEndlessRound.
+    /// </summary>
+    public float GetHpBonus()
+    {
+        return 1f + roundEndless * hpBonusEndlessRound;
+    }
+
+    /// <summary>
+    /// Takes the enemy out of play and back to its pool. An enemy already hidden is not stored
+    /// twice. A kill counts for the results, the combo and the station mission (H1).
+    /// </summary>
+    public void RemoveEnemy(EnemyController enemy, bool isKilled)
+    {
+        listEnemy.Remove(enemy);
+        if (!enemy.gameObject.activeSelf)
+        {
+            return;
+        }
+
+        enemy.gameObject.SetActive(false);
+        poolController.StoreEnemy(enemy);
+        if (!isKilled)
+        {
+            return;
+        }
+
+        data.numEnemyDie++;
+        AddCombo();
+        if (enemy.typeEnemy == TypeEnemy.H1)
+        {
+            numStationRepair++;
+            uiMissionIngame.ShowMission(TypeUIMission.Repair_All_BaseStation, numStationRepair);
+        }
+    }
+
+    public void AddCoin(int coin)
+    {
+        data.coin += coin;
+    }
+
+    /// <summary>
+    /// The panel shows from the second kill in a run; every fifth kill also shows a combo text,
+    /// 5 Cool, 10 Great, 15 Excellent, 20 Perfect, 25 and on Incredible.
+    /// </summary>
+    private void AddCombo()
+    {
+        countCombo++;
+        tmpTimeCombo = 0f;
+        if (countCombo < 2)
+        {
+            return;
+        }
+
+        comboView.ActiveShowCombo(true);
+        comboView.SetTextCombo(countCombo);
+        if (countCombo % 5 == 0)
+        {
+            comboView.ShowTextCombo(Mathf.Min(countCombo / 5 - 1, 4));
+        }
+    }
+
+    private void UpdateCombo()
+    {
+        if (countCombo == 0)
+        {
+            return;
+        }
+
+        tmpTimeCombo += Time.deltaTime;
+        if (tmpTimeCombo > timeCombo)
+        {
+            if (countCombo > 1)
+            {
+                comboView.ActiveShowCombo(false);
+            }
+            countCombo = 0;
+        }
+    }
+
+    /// <summary>
+    /// Kills (stations left out) are sent when they change; the time is sent every frame and the
+    /// mission panel refreshes it once per second.
+    /// </summary>
+    private void UpdateMission()
+    {
+        int numKill = data.numEnemyDie - numStationRepair;
+        if (numKill != numKillShown)
+        {
+            numKillShown = numKill;
+            uiMissionIngame.ShowMission(TypeUIMission.Kill_All_Enemy, numKill);
+        }
+
+        uiMissionIngame.ShowMission(TypeUIMission.Complete_Level_In_1_minute, (int)data.pvpTimePlay);
+    }
+}

@@ -1,0 +1,10 @@
+public enum GameMode
+{
+    Campaign,
+    Endless,
+    BossMode,
+    EventHalloween,
+    Pvp1vs1,
+    Pvp1vs3,
+    War
+}

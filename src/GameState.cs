@@ -1,0 +1,7 @@
+public enum GameState
+{
+    Ready,
+    InGame,
+    Win,
+    Lose
+}

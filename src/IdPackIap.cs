@@ -1,0 +1,6 @@
+public enum IdPackIap
+{
+    Pack1,
+    Pack2,
+    Pack3
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PVPControler : Singleton<PVPControler>
+{
+    [SerializeField] private GameObject panelLobby;
+
+    public void ShowLobbyFromMainMenu()
+    {
+        panelLobby.SetActive(true);
+    }
+}

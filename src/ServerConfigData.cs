@@ -1,0 +1,4 @@
+public class ServerConfigData
+{
+    public GeneralConfig genaralConfig;
+}

@@ -1,0 +1,6 @@
+public enum StatusLevelMobeBoss
+{
+    LOCK,
+    UNLOCK,
+    COMPLETE
+}

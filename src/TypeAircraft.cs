@@ -1,0 +1,9 @@
+public enum TypeAircraft
+{
+    NormalAircraft,
+    LinnetAircraft,
+    LarkAircraft,
+    SwallowAircraft,
+    EagleAircraft,
+    DarkBatAircraft
+}

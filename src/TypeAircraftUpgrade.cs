@@ -1,0 +1,9 @@
+public enum TypeAircraftUpgrade
+{
+    NormalAircraft,
+    LinnetAircraft,
+    LarkAircraft,
+    SwallowAircraft,
+    EagleAircraft,
+    DarkBatAircraft
+}

@@ -1,0 +1,7 @@
+public enum TypeBooster
+{
+    Shield,
+    Missle,
+    Pow,
+    Hp
+}

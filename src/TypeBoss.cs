@@ -1,0 +1,8 @@
+public enum TypeBoss
+{
+    Boss1,
+    Boss2,
+    Boss3,
+    Boss4,
+    Boss5
+}

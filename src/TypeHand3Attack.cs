@@ -1,0 +1,5 @@
+public enum TypeHand3Attack
+{
+    C = 0,
+    X_GunSmall = 1
+}

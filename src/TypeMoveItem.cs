@@ -1,0 +1,7 @@
+namespace SkyForce
+{
+    public enum TypeMoveItem
+    {
+        Diamond
+    }
+}

@@ -1,0 +1,6 @@
+public enum TypeShopItem
+{
+    Coin,
+    Diamond,
+    PvpCoin
+}

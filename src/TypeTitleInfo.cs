@@ -1,0 +1,4 @@
+public enum TypeTitleInfo
+{
+    Info
+}

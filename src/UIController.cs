@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIController : MonoBehaviour
+{
+    public TopUIPanel topUIPanel;
+}

@@ -1,0 +1,48 @@
+// Stand-in for UnityEngine.Camera: an orthographic camera looking down +z at the screen's centre.
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 6.4f;
+
+        /// <summary>The first enabled camera tagged MainCamera, else any enabled camera.</summary>
+        public static Camera main
+        {
+            get
+            {
+                Camera any = null;
+                foreach (Camera camera in FindObjectsOfType<Camera>())
+                {
+                    if (!camera.enabled)
+                    {
+                        continue;
+                    }
+                    if (camera.CompareTag("MainCamera"))
+                    {
+                        return camera;
+                    }
+                    any = any ?? camera;
+                }
+                return any;
+            }
+        }
+
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+        /// <summary>Pixels (0,0 bottom-left) to world; z is the distance in front of the camera.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float x = (position.x / Screen.width - 0.5f) * 2f * orthographicSize * aspect;
+            float y = (position.y / Screen.height - 0.5f) * 2f * orthographicSize;
+            return transform.position + transform.rotation * new Vector3(x, y, position.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float x = (local.x / (2f * orthographicSize * aspect) + 0.5f) * Screen.width;
+            float y = (local.y / (2f * orthographicSize) + 0.5f) * Screen.height;
+            return new Vector3(x, y, local.z);
+        }
+    }
+}

@@ -1,0 +1,39 @@
+// Stand-in for UnityEngine.PlayerPrefs: typed key/value store kept in memory (Engine.Reset clears it).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class PlayerPrefs
+    {
+        private static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+        }
+
+        public static void SetInt(string key, int value) { values[key] = value; }
+
+        public static float GetFloat(string key, float defaultValue = 0f)
+        {
+            return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+        }
+
+        public static void SetFloat(string key, float value) { values[key] = value; }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        }
+
+        public static void SetString(string key, string value) { values[key] = value; }
+        public static bool HasKey(string key) { return values.ContainsKey(key); }
+        public static void DeleteKey(string key) { values.Remove(key); }
+        public static void DeleteAll() { values.Clear(); }
+
+        /// <summary>Nothing to write: the values live in memory only.</summary>
+        public static void Save()
+        {
+        }
+    }
+}
