@@ -418,14 +418,10 @@ public class Analytics
         FirebaseAnalytics.LogEvent(TREASURE_EPIC + "1_video");
     }
 
-    /// <summary>
-    /// The suffix is "1_coin" even though the method name says diamond, so dashboards see this
-    /// event under that name.
-    /// </summary>
     public static void LogOpenTreasureOneEpicByDiamond()
     {
         if (!SpaceXServices.Instance.firebaseInitialized) return;
-        FirebaseAnalytics.LogEvent(TREASURE_EPIC + "1_coin");
+        FirebaseAnalytics.LogEvent(TREASURE_EPIC + "1_diamond");
     }
 
     public static void LogOpenTreasureTenEpicByDiamond()
@@ -721,7 +717,7 @@ public class Analytics
 
     /// <summary>
     /// Facebook receives the package name as a parameter with a value of 1. The Firebase event
-    /// instead sets its "package_name" parameter to the number 1.
+    /// sets its "package_name" parameter to the package name.
     /// </summary>
     public static void LogClickCrossPromotion(string package_name)
     {
@@ -734,7 +730,7 @@ public class Analytics
             {
                 FB.LogAppEvent("fb_mobile_click_cross_promotion", 1, parameters);
             }
-            FirebaseAnalytics.LogEvent("mobile_click_cross_promotion", "package_name", 1);
+            FirebaseAnalytics.LogEvent("mobile_click_cross_promotion", "package_name", package_name);
         }
     }
 

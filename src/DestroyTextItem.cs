@@ -29,6 +29,7 @@ public class DestroyTextItem : MonoBehaviour
 
     private void Update()
     {
+        tmpTimeDestroy += Time.deltaTime;
         if (tmpTimeDestroy > timeDestroy)
         {
             tmpTimeDestroy = 0f;

@@ -27,9 +27,13 @@ public class ElementBomb : MonoBehaviour
     }
     private void MoveP1(Vector3 target)
     {
-        time += Time.deltaTime;
+        if (isMoveP2)
+        {
+            return;
+        }
         // time keeps counting from Init, so the first delay is measured from spawn.
-        if (time < timeDelayToMove || isMoveP2)
+        time += Time.deltaTime;
+        if (time < timeDelayToMove)
         {
             return;
         }

@@ -28,9 +28,8 @@ public class GunSnackAction : FSMActionBoss
         targetL.y = posStartL.y;
         targetL.x = 3;
         targetR = Vector3.zero;
-        // Both targets use the left gun's height, so the right gun can change height while
-        // crossing.
-        targetR.y = posStartL.y;
+        // Each gun keeps its own height while crossing.
+        targetR.y = posStartR.y;
         targetR.x = -3;
         _controller.moveLineGunSmallRight.SetupBeforMove();
         _controller.moveLineGunSmallLeft.SetupBeforMove();

@@ -229,8 +229,9 @@ public class MapController : MonoBehaviour
     {
         for (int i = 0; i < listIslandAppear.Count; i++)
         {
-            // Hidden only; the loop below returns them to the old zone's pool.
+            // Stored in the live pool; the loop below moves them to the old zone's pool.
             listIslandAppear[i].isLand.SetActive(false);
+            Singleton<GameController>.Instance.poolController.isLand[listIslandAppear[i].id].Store(listIslandAppear[i].isLand);
         }
 
         ObjectPooling<GameObject>[] poolOld = Singleton<GameController>.Instance.poolController.tmpDictIsland[zoneBefore];

@@ -72,16 +72,16 @@ public class SpawnStorm : MonoBehaviour
         {
             if (isShowingStorm)
             {
-                // Once every entry has been started, no more storm checks run.
-                if (currentStorm >= numStorm)
-                {
-                    isInitStorm = false;
-                    return;
-                }
                 if (posY * -1 > dataStormCurrent.posXEnd)
                 {
                     isShowingStorm = false;
                     parStorm.Stop(true);
+                    // Once every entry has run, no more storm checks run.
+                    if (currentStorm >= numStorm)
+                    {
+                        isInitStorm = false;
+                        return;
+                    }
 
                     dataStormCurrent = listDataStorm[currentStorm];
                 }
