@@ -40,11 +40,19 @@ namespace UnityEngine.SceneManagement
         /// <summary>Destroys every root object not kept by DontDestroyOnLoad, then raises sceneLoaded.</summary>
         internal static void Load(string sceneName)
         {
-            foreach (GameObject go in Engine.objects.ToArray())
+            // Objects made during the teardown (a lazy singleton reached from OnDisable) belong to
+            // the closing scene too, so the sweep repeats until none is left.
+            bool found = true;
+            while (found)
             {
-                if (!go.isDestroyed && go.transform.parentTransform == null && !go.dontDestroyOnLoad)
+                found = false;
+                foreach (GameObject go in Engine.objects.ToArray())
                 {
-                    Engine.DestroyNow(go);
+                    if (!go.isDestroyed && go.transform.parentTransform == null && !go.dontDestroyOnLoad)
+                    {
+                        Engine.DestroyNow(go);
+                        found = true;
+                    }
                 }
             }
             activeScene = new Scene(sceneName);
