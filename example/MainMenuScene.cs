@@ -135,10 +135,11 @@ public static class MainMenuScene
             GameObject go = Kit.Obj("BossTile" + n, panel.transform);
             go.AddComponent<Canvas>();
             Image avatar = Kit.Image("Avatar", go.transform);
+            GameObject lockLevel = Kit.Obj("LockLevel", go.transform);
             ElementLevelBoss tile = Fill(go.AddComponent<ElementLevelBoss>(),
                 "btnSelectLevel", Kit.Button("BtnBossTile" + n, go.transform, type.ToString()),
-                "btnNotiUnlock", Kit.Button("BtnBossLock" + n, go.transform, "?"),
-                "objLockLevel", Kit.Obj("LockLevel", go.transform),
+                "btnNotiUnlock", Kit.Button("BtnBossLock" + n, lockLevel.transform, "?"),
+                "objLockLevel", lockLevel,
                 "imgAvatar", avatar,
                 "txtNumberPlayLevelBoss", Kit.Text("TxtPlayed", go.transform),
                 "objLock", Kit.Obj("Lock", go.transform),
