@@ -386,7 +386,7 @@ public class MapLoader : UICanvas
             _level = Singleton<GameManager>.Instance.dataPlayer.MaxLevelMap - 1;
         }
         
-        posY = -(listElementLevel[_level].transform.localPosition.y + (zoneCurrent * 1280));
+        posY = -(listElementLevel[_level].transform.localPosition.y + (_level / Singleton<GameManager>.Instance.dataPlayer.MaxLevelZone * 1280));
         if (posY > 0)
             return 0;
         
