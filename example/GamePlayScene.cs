@@ -151,7 +151,13 @@ public static class GamePlayScene
                 Kit.Set(rocket, "timeWarning", 1f);
                 Kit.Set(rocket, "radiusExplosion", 1f);
                 Kit.Set(rocket, "objWarning", Kit.Obj("Warning", rocket.transform));
-                Kit.Set(rocket, "objRocket", Kit.Obj("Rocket", rocket.transform));
+                GameObject objRocket = Kit.Obj("Rocket", rocket.transform);
+                Kit.Set(rocket, "objRocket", objRocket);
+                // The falling rocket is what the gun can hit, not the point the wave spawns it at.
+                rocket.col.enabled = false;
+                CircleCollider2D col = objRocket.AddComponent<CircleCollider2D>();
+                col.radius = 0.3f;
+                rocket.col = col;
                 return rocket;
             }
             case TypeEnemy.MinibossQ1:
