@@ -176,7 +176,8 @@ public static class GamePlayScene
     /// <summary>Collider, the turning body (rotationEnemy) and the hidden hp bar.</summary>
     private static void Body(EnemyController enemy, float radius)
     {
-        CircleCollider2D col = enemy.gameObject.AddComponent<CircleCollider2D>();
+        // On a child, as AE3Bullet looks for the health on the hit collider's parent.
+        CircleCollider2D col = Kit.Obj("Hit", enemy.transform).AddComponent<CircleCollider2D>();
         col.radius = radius;
         enemy.col = col;
         enemy.rotationEnemy = Kit.Obj("Body", enemy.transform).transform;
@@ -424,18 +425,41 @@ public static class GamePlayScene
         return map;
     }
 
-    /// <summary>The ship sits at (0, -4) and fires three lanes of ShipBullets straight up.</summary>
+    /// <summary>
+    /// The ship sits at (0, -4) and fires three lanes of ShipBullets straight up; its AE guns fire
+    /// a homing AE2Bullet on the left and an AE3Bullet on the right, which bursts into two rows of
+    /// four ShipBullets from the gun's WaveAE3Special.
+    /// </summary>
     private static ShipController BuildShip()
     {
         GameObject go = Kit.Obj("Ship", new Vector3(0, -4, 0), null, false);
         ShipController ship = go.AddComponent<ShipController>();
         go.AddComponent<CircleCollider2D>().radius = 0.3f;
+        GameObject shipBullet = Bullet<ShipBullet>("ShipBullet");
         WaveAEShot gun = Point("ShipGun", go.transform, 0f, 0.5f).gameObject.AddComponent<WaveAEShot>();
-        gun.m_bulletPrefab = Bullet<ShipBullet>("ShipBullet");
+        gun.m_bulletPrefab = shipBullet;
         gun.m_bulletNum = 3;
         gun.m_bulletSpeed = 12f;
         Kit.Set(gun, "laneSpace", 0.4f);
         Kit.Set(ship, "gun", gun);
+        WaveAEShot ae2 = Point("GunAE2", go.transform, -0.6f, 0.3f).gameObject.AddComponent<WaveAEShot>();
+        ae2.m_bulletPrefab = Bullet<AE2Bullet>("AE2Bullet");
+        ae2.m_bulletNum = 1;
+        ae2.m_bulletSpeed = 8f;
+        ae2.isAELeft = true;
+        WaveAEShot ae3 = Point("GunAE3", go.transform, 0.6f, 0.3f).gameObject.AddComponent<WaveAEShot>();
+        ae3.m_bulletPrefab = Bullet<AE3Bullet>("AE3Bullet");
+        ae3.m_bulletNum = 1;
+        ae3.m_bulletSpeed = 4f;
+        WaveAE3Special burst = ae3.gameObject.AddComponent<WaveAE3Special>();
+        burst.m_bulletPrefab = shipBullet;
+        burst.m_bulletNum = 8;
+        burst.m_wayNum = 4;
+        burst.m_centerAngle = 0f;
+        burst.m_betweenAngle = 90f;
+        burst.m_bulletSpeed = 8f;
+        Kit.Set(ae3.m_bulletPrefab.GetComponent<AE3Bullet>(), "wave", burst);
+        Kit.Set(ship, "listGunAE", new List<WaveAEShot> { ae2, ae3 });
         Kit.Set(ship, "objShield", Kit.Obj("Shield", go.transform, false));
         ship.shipData.transformShip = go.transform;
         return ship;

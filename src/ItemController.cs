@@ -32,7 +32,7 @@ public class ItemController : MonoBehaviour
             ObjectPooling<BaseItem> pool = GetPoolItem(type);
             for (int j = 0; j < items[i].number; j++)
             {
-                BaseItem item = pool.IsStackPoolNull() ? pool.New() : Instantiate(poolController.listPrefabItem[(int)type]).GetComponent<BaseItem>();
+                BaseItem item = pool.IsStackPoolNull() ? pool.New() : Instantiate(poolController.listPrefabItem[(int)type], transform).GetComponent<BaseItem>();
                 item.transform.position = pos;
                 item.gameObject.SetActive(true);
                 item.Init();

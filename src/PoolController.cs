@@ -199,7 +199,7 @@ public class PoolController : MonoBehaviour
         }
         if (bullet == null)
         {
-            bullet = Instantiate(prefabBulletHand3Q1);
+            bullet = Instantiate(prefabBulletHand3Q1, transform);
             listBulletHand3Q1.Add(bullet);
         }
         bullet.transform.position = pos;

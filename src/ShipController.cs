@@ -1,11 +1,12 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace SkyForce
 {
     /// <summary>
     /// The player's ship. It takes no input here: it stays where the host puts it. While the game is
-    /// InGame its gun fires every fireInterval. Enemy bullets hurt it through HP (nothing gets through
-    /// while the shield is up), and an item touching its collider is picked up.
+    /// InGame its gun and its AE guns fire every fireInterval. Enemy bullets hurt it through HP
+    /// (nothing gets through while the shield is up), and an item touching its collider is picked up.
     /// </summary>
     public class ShipController : BaseShip
     {
@@ -14,6 +15,7 @@ namespace SkyForce
         public ShipData shipData = new ShipData();
 
         [SerializeField] private WaveAEShot gun;
+        [SerializeField] private List<WaveAEShot> listGunAE = new List<WaveAEShot>();
         [SerializeField] private float fireInterval = 0.2f;
         [SerializeField] private int maxBulletNum = 5;
         [SerializeField] private GameObject objShield;
@@ -45,6 +47,10 @@ namespace SkyForce
             {
                 gun.Init(this, false);
             }
+            for (int i = 0; i < listGunAE.Count; i++)
+            {
+                listGunAE[i].Init(this, false);
+            }
             if (objShield != null)
             {
                 objShield.SetActive(false);
@@ -64,6 +70,10 @@ namespace SkyForce
             {
                 tmpTimeFire = 0;
                 gun.Shot();
+                for (int i = 0; i < listGunAE.Count; i++)
+                {
+                    listGunAE[i].Shot();
+                }
             }
         }
 

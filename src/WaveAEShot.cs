@@ -43,7 +43,8 @@ public class WaveAEShot : UbhBaseShot
     }
 
     /// <summary>
-    /// The pool's bullet, initialised with this wave's ship (when it has one).
+    /// The pool's bullet, initialised with this wave's ship (when it has one). An AE2Bullet then
+    /// follows the nearest enemy's collider; an AE3Bullet gets its burst wave ready.
     /// </summary>
     protected new UbhBullet GetBullet(Vector3 position, Quaternion rotation, bool forceInstantiate = false)
     {
@@ -51,7 +52,29 @@ public class WaveAEShot : UbhBaseShot
         if (bullet != null && ship != null)
         {
             bullet.Init(ship);
+            if (bullet is AE2Bullet)
+            {
+                ((AE2Bullet)bullet).InitFollow(position, NearestEnemyCollider(position));
+            }
+            if (bullet is AE3Bullet)
+            {
+                ((AE3Bullet)bullet).Init(isLobby);
+            }
         }
         return bullet;
+    }
+
+    private static Collider2D NearestEnemyCollider(Vector3 position)
+    {
+        Collider2D nearest = null;
+        foreach (EnemyController enemy in Singleton<GameController>.Instance.listEnemy)
+        {
+            if (enemy.col != null && enemy.gameObject.activeInHierarchy && (nearest == null
+                || (enemy.col.transform.position - position).sqrMagnitude < (nearest.transform.position - position).sqrMagnitude))
+            {
+                nearest = enemy.col;
+            }
+        }
+        return nearest;
     }
 }
