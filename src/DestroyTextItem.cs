@@ -30,7 +30,8 @@ public class DestroyTextItem : MonoBehaviour
     private void Update()
     {
         tmpTimeDestroy += Time.deltaTime;
-        if (tmpTimeDestroy > timeDestroy)
+        // Box-device texts are returned by BoxDeviceItem's tween instead.
+        if (tmpTimeDestroy > timeDestroy && itemType != TypeItem.BoxDevice)
         {
             tmpTimeDestroy = 0f;
             StoreTextItem();
