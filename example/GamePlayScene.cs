@@ -376,11 +376,14 @@ public static class GamePlayScene
         GameObject laze = Kit.Obj("LazeGun", boss.transform, false);
         Kit.Set(boss, "objLazeGun", laze);
         boss.animatorLaze = laze.AddComponent<Animator>();
-        Kit.Set(boss, "objBreak", Kit.Obj("Break", boss.transform, false));
+        // The wreck and the death explosions stand in the scene where the boss roams: the boss is
+        // hidden the moment it dies, and they would go with it.
+        Vector3 wreck = new Vector3(0f, 1.6f, 0f);
+        Kit.Set(boss, "objBreak", Kit.Obj("BigBoss1Break", wreck, null, false));
         boss.dataExplosion = new DataExplosion
         {
-            objExploDie = Kit.Obj("ExploDie", boss.transform, false),
-            objExploDieFinish = Kit.Obj("ExploDieFinish", boss.transform, false)
+            objExploDie = Kit.Obj("ExploDie", wreck, null, false),
+            objExploDieFinish = Kit.Obj("ExploDieFinish", wreck, null, false)
         };
         return boss;
     }
