@@ -5,16 +5,22 @@ public class FSMStateBoss : MonoBehaviour
 {
     private readonly int id;
     private readonly FSMBoss owner;
-    private readonly Dictionary<int, FSMStateBoss> transitionMap;
+    private readonly Dictionary<int, FSMStateBoss> transitionMap = new Dictionary<int, FSMStateBoss>();
     [SerializeField]
     private List<FSMActionBoss> actions;
     private EnemyController enemyController;
+
+    /// <summary>
+    /// The constructor a component is made with, so the transition map exists.
+    /// </summary>
+    private FSMStateBoss()
+    {
+    }
 
     public FSMStateBoss(int id, FSMBoss owner)
     {
         this.id			    = id;
         this.owner			= owner;
-        transitionMap	    = new Dictionary<int, FSMStateBoss>();
         actions				= new List<FSMActionBoss>();
     }
 
