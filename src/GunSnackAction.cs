@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Small guns cross to the opposite side at the left gun's height, fire, return to their start
+/// Small guns cross to the opposite side, each at its own height, fire, return to their start
 /// points and fire again.
 /// </summary>
 public class GunSnackAction : FSMActionBoss
