@@ -21,6 +21,8 @@ public static class Shared
     /// </summary>
     public static GameManager BuildGameManager()
     {
+        // The persistent service hub sits in every scene; a second copy removes itself on Awake.
+        Kit.Obj("SpaceXServices").AddComponent<SpaceXServices>();
         GameObject go = Kit.Obj("GameManager", null, false);
         GameManager gm = go.AddComponent<GameManager>();
         gm.tranSideLeft = Kit.Obj("SideLeft", new Vector3(-HalfWidth, 0, 0), go.transform).transform;

@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using Billing;
+using Facebook.Unity;
 using Firebase;
 using Firebase.Analytics;
 using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
-/// The app's service hub: it marks Firebase ready once the dependency check passes and sends
-/// in-app purchases to the billing server for verification.
+/// The app's service hub: it starts Facebook, marks Firebase ready once the dependency check
+/// passes and sends in-app purchases to the billing server for verification.
 /// </summary>
 [Singleton("SpaceXServices", true)]
 public class SpaceXServices : Singleton<SpaceXServices>
@@ -27,6 +28,7 @@ public class SpaceXServices : Singleton<SpaceXServices>
             return;
         }
         Init();
+        FB.Init();
         FirebaseApp.CheckDependencies(available => firebaseInitialized = available);
     }
 

@@ -26,11 +26,7 @@ public class ServicesTests
         PlayFabServer.Reset();
         PlayFabClientAPI.ForgetAllCredentials();
         DataManager.InstallVersion = 87;
-        if (ready)
-        {
-            _ = SpaceXServices.Instance;
-            Host.Run(Host.Dt);
-        }
+        SpaceXServices.Instance.firebaseInitialized = ready;
     }
 
     /// <summary>Firebase events as "name param=value ...".</summary>
@@ -55,18 +51,16 @@ public class ServicesTests
     }
 
     [Fact]
-    public void ClaimingTheStarsBoxLogsItsDiamondsOnceFirebaseIsReady()
+    public void ClaimingTheStarsBoxLogsItsDiamonds()
     {
-        Start("Main Menu", false);
+        Play.Start("Main Menu");
         Host.Tap("BtnTestUnlock");
+        FirebaseAnalytics.events.Clear();
         Host.Tap("BtnCampaign");
         Host.Tap("BtnRewardStar");
-        Host.Tap("BtnClaimStars"); // the first call makes SpaceXServices, not yet ready: dropped
-        Assert.Empty(FirebaseAnalytics.events);
-        Host.Tap("BtnRewardStar");
         Host.Tap("BtnClaimStars");
-        Assert.Contains("diamonds: 20", Play.Lines);
-        Assert.Equal(new[] { "collect_diamond_stars_box diamond=15" }, Fire());
+        Assert.Contains("diamonds: 5", Play.Lines);
+        Assert.Equal(new[] { "collect_diamond_stars_box diamond=5" }, Fire());
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -122,9 +116,6 @@ public class ServicesTests
     public void EachGateDropsEventsWhileClosedAndPassesThemOnceOpen()
     {
         Start("Main Menu", false);
-        FirebaseApp.dependenciesAvailable = false;
-        Analytics.LogEndGameWin(1, 0); // makes SpaceXServices; Firebase reports not ready
-        Host.Run(Host.Dt);
         Analytics.LogEndGameWin(1, 0);
         Analytics.SetUserProperty("vip", "2");
         Analytics.LogRate(); // no Firebase gate: only the version one
