@@ -52,8 +52,15 @@ public static class GamePlayScene
         {
             pool.listPrefabEnemy.Add(BuildEnemy(type).gameObject);
         }
-        pool.listPrefabIsland.Add(Kit.Prefab("Island0"));
-        pool.listPrefabIsland.Add(Kit.Prefab("Island1"));
+        // Island 0 is zone 6's house with its sun, island 1 holds the Halloween light.
+        GameObject house = Kit.Prefab("Island0");
+        house.AddComponent<MapHouseZone6>().Fx_SunSight = Kit.Obj("SunSight", house.transform);
+        pool.listPrefabIsland.Add(house);
+        GameObject halloween = Kit.Prefab("Island1");
+        MapHalloween lights = halloween.AddComponent<MapHalloween>();
+        Kit.Set(lights, "objLight", Kit.Obj("Light", halloween.transform, false));
+        Kit.Set(lights, "timeActive", 3f);
+        pool.listPrefabIsland.Add(halloween);
         foreach (TypeItem type in Enum.GetValues(typeof(TypeItem)))
         {
             BaseItem item = AddItem(Kit.Prefab("Item" + type), type);
@@ -392,8 +399,8 @@ public static class GamePlayScene
         GameObject go = Kit.Obj("Map", null, false);
         MapController map = go.AddComponent<MapController>();
         map.moveSpeed = 2f;
-        // Level 2 shows the zone cloud instead of the scrolling one.
-        map.listLevelCloud = new List<int> { 2 };
+        // Levels 2 and 4 show the zone cloud instead of the scrolling one; level 4 also the glow cloud.
+        map.listLevelCloud = new List<int> { 2, 4 };
         Kit.Set(map, "transListIsland", Kit.Obj("ListIsland", go.transform).transform);
         map.objCloud = Kit.Obj("Cloud", go.transform);
         map.moveBgStart = Kit.Obj("BgStart", go.transform).AddComponent<MoveBgStartGame>();
