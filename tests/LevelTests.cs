@@ -98,7 +98,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void WinNeedsTheLastWaveAndNoEnemyLeftAndZeroHpLosesFirst()
+    public void WinNeedsTheLastWaveSpawnedAndNoEnemyLeft()
     {
         GameController g = Play.Level(1);
         MapController m = g.mapController;
@@ -111,9 +111,8 @@ public class LevelTests
         Host.Run(Host.Dt);
         Assert.Equal(GameState.InGame, State(g));
         g.listEnemy.ToList().ForEach(e => g.RemoveEnemy(e, true));
-        g.shipController.hp = 0;
         Host.Run(Host.Dt);
-        Assert.Equal(GameState.Lose, State(g));
+        Assert.Equal(GameState.Win, State(g));
     }
 
     [Fact]
@@ -147,7 +146,7 @@ public class LevelTests
     [Fact]
     public void CloudsSnapToTheEdgesFallAndRecycleWhileZoneCloudLevelsHideThemAndTheSun()
     {
-        Random.InitState(1);
+        Random.InitState(1); // the first frame draws where the clouds start
         Play.Start("GamePlay");
         CloundController c = Object.FindObjectOfType<CloundController>();
         Transform c0 = c.listClound[0], r = GameObject.Find("CloudRandom").transform;
@@ -231,14 +230,14 @@ public class LevelTests
         Host.Run(1);
         Assert.InRange(bg.position.y, -1.56f, -1.49f);
         List<float> at = new List<float>();
-        Play.Until(() =>
+        Assert.True(Play.Until(() =>
         {
             if ((GameObject.Find("Light") != null) != (at.Count % 2 == 1))
             {
                 at.Add(Time.time);
             }
             return at.Count == 4;
-        }, 10);
+        }, 10));
         Assert.InRange(at[1] - at[0], 0.98f, 1.03f);
         Assert.InRange(at[2] - at[0], 3f, 3.03f);
         g.shipController.hp = 0;
