@@ -125,7 +125,7 @@ public class EnemyController : MonoBehaviour, IHealth
         else if (isShowOnScreen && !IsInsideScreen(1f))
         {
             isShowOnScreen = false;
-            Singleton<GameController>.Instance.RemoveEnemy(this, false);
+            Singleton<GameController>.Instance.RemoveEnemy(this, true);
         }
     }
 
@@ -182,6 +182,7 @@ public class EnemyController : MonoBehaviour, IHealth
         isDie = true;
         PlaySoundDestroy();
         GameController game = Singleton<GameController>.Instance;
+        game.data.numEnemyDie++;
         game.uiController.topUIPanel.ShowScore(score);
         game.AddCoin(coin);
         if (isDropItem && listItemDrop != null)

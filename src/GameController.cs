@@ -36,6 +36,7 @@ public class GameController : Singleton<GameController>
     private float tmpTimeCombo;
     private int numStationRepair;
     private int numKillShown;
+    private int numKillCombo;
     private int roundEndless;
 
     private void Start()
@@ -132,31 +133,24 @@ public class GameController : Singleton<GameController>
     }
 
     /// <summary>
-    /// Takes the enemy out of play and back to its pool. An enemy already hidden is not stored
-    /// twice. A kill counts for the results, the combo and the station mission (H1).
+    /// Takes the enemy out of play; with isStore it is hidden and goes back to its pool (a boss
+    /// passes false to stay on screen while it explodes). A dead station (H1) counts as repaired.
     /// </summary>
-    public void RemoveEnemy(EnemyController enemy, bool isKilled)
+    public void RemoveEnemy(EnemyController enemy, bool isStore)
     {
         listEnemy.Remove(enemy);
-        if (!enemy.gameObject.activeSelf)
+        if (enemy.isDie && enemy.typeEnemy == TypeEnemy.H1)
+        {
+            numStationRepair++;
+            uiMissionIngame.ShowMission(TypeUIMission.Repair_All_BaseStation, numStationRepair);
+        }
+        if (!isStore || !enemy.gameObject.activeSelf)
         {
             return;
         }
 
         enemy.gameObject.SetActive(false);
         poolController.StoreEnemy(enemy);
-        if (!isKilled)
-        {
-            return;
-        }
-
-        data.numEnemyDie++;
-        AddCombo();
-        if (enemy.typeEnemy == TypeEnemy.H1)
-        {
-            numStationRepair++;
-            uiMissionIngame.ShowMission(TypeUIMission.Repair_All_BaseStation, numStationRepair);
-        }
     }
 
     public void AddCoin(int coin)
@@ -185,8 +179,16 @@ public class GameController : Singleton<GameController>
         }
     }
 
+    /// <summary>
+    /// Every kill counted in data.numEnemyDie (by the enemies' Die) adds to the combo.
+    /// </summary>
     private void UpdateCombo()
     {
+        while (numKillCombo < data.numEnemyDie)
+        {
+            numKillCombo++;
+            AddCombo();
+        }
         if (countCombo == 0)
         {
             return;
