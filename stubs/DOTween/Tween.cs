@@ -24,11 +24,6 @@ namespace DG.Tweening
         internal Sequence sequenceParent;
         internal TweenCallback onComplete;
 
-        public float Duration() { return duration; }
-        public float Elapsed() { return position; }
-        public bool IsActive() { return active; }
-        public bool IsPlaying() { return active && !completed; }
-
         /// <summary>With complete = true the tween first jumps to its end and fires OnComplete.</summary>
         public void Kill(bool complete = false)
         {
@@ -166,21 +161,6 @@ namespace DG.Tweening
                     count++;
                 }
             }
-            return count;
-        }
-
-        public static int KillAll(bool complete = false)
-        {
-            int count = 0;
-            foreach (Tween tween in tweens.ToArray())
-            {
-                if (tween.active && tween.sequenceParent == null)
-                {
-                    tween.Kill(complete);
-                    count++;
-                }
-            }
-            tweens.Clear();
             return count;
         }
 

@@ -38,14 +38,6 @@ namespace Firebase.RemoteConfig
                 throw new FormatException("ConfigValue '" + StringValue + "' is not a boolean.");
             }
         }
-
-        /// <summary>
-        /// The empty value reads 0; anything else must be an integer or a FormatException follows.
-        /// </summary>
-        public long LongValue
-        {
-            get { return StringValue.Length == 0 ? 0L : long.Parse(StringValue.Trim(), CultureInfo.InvariantCulture); }
-        }
     }
 
     public static class FirebaseRemoteConfig

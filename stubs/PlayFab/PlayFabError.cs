@@ -6,10 +6,5 @@ namespace PlayFab
         public int HttpCode;
         public string Error;
         public string ErrorMessage;
-
-        public string GenerateErrorReport()
-        {
-            return Error + " (" + HttpCode + "): " + ErrorMessage;
-        }
     }
 }

@@ -23,6 +23,5 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return isEnabled && owner != null && owner.activeInHierarchy; } }
     }
 }

@@ -36,13 +36,5 @@ namespace UnityEngine
             float y = (position.y / Screen.height - 0.5f) * 2f * orthographicSize;
             return transform.position + transform.rotation * new Vector3(x, y, position.z);
         }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float x = (local.x / (2f * orthographicSize * aspect) + 0.5f) * Screen.width;
-            float y = (local.y / (2f * orthographicSize) + 0.5f) * Screen.height;
-            return new Vector3(x, y, local.z);
-        }
     }
 }

@@ -39,6 +39,5 @@ namespace UnityEngine
             }
         }
 
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 }

@@ -27,13 +27,6 @@ namespace UnityEngine
         }
 
         public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-
-        /// <summary>Nothing to write: the values live in memory only.</summary>
-        public static void Save()
-        {
-        }
     }
 }

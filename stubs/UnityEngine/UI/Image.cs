@@ -1,14 +1,10 @@
-// Stand-in for UnityEngine.UI.Image: keeps its sprite and fill amount.
+// Stand-in for UnityEngine.UI.Image: keeps its sprite.
 namespace UnityEngine.UI
 {
     public class Image : MaskableGraphic
     {
         [SerializeField] private Sprite m_Sprite;
-        [SerializeField] private float m_FillAmount = 1f;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-
-        /// <summary>Clamped to [0, 1].</summary>
-        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
 }
