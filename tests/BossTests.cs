@@ -8,9 +8,9 @@ using static BigBoss1State;
 public class BossTests
 {
     /// <summary>Plays the boss level (seeded) until a T fights.</summary>
-    private static T Boss<T>() where T : EnemyController
+    private static T Boss<T>(bool aeGuns = true) where T : EnemyController
     {
-        Play.Level(2);
+        Play.Level(2, aeGuns);
         Random.InitState(7);
         Host.Tap("TapToStart");
         return Next<T>();
@@ -44,7 +44,7 @@ public class BossTests
     [Fact]
     public void MinibossQ1IsFoughtOnTheBossLevelUntilItDies()
     {
-        MinibossQ1Controller q = Boss<MinibossQ1Controller>();
+        MinibossQ1Controller q = Boss<MinibossQ1Controller>(aeGuns: false);
         FSM f = (FSM)Kit.Get(q, "fsm");
         Animator a = q.animatorController;
         Assert.Equal(0, f.currentState.GetId());
@@ -60,7 +60,7 @@ public class BossTests
     [Fact]
     public void Miniboss1Zone9IsFoughtOnTheBossLevelUntilItDies()
     {
-        Miniboss1Zone9Controller z = Boss<Miniboss1Zone9Controller>();
+        Miniboss1Zone9Controller z = Boss<Miniboss1Zone9Controller>(aeGuns: false);
         List<int> body = new List<int>(), small = new List<int>();
         float minX = 0, maxX = 0;
         for (int i = 0; i < 2000 && !z.isDie; i++)
@@ -84,7 +84,7 @@ public class BossTests
     [Fact]
     public void BigBoss1IsFoughtOnTheBossLevelUntilItDies()
     {
-        BigBoss1Controller b = Boss<BigBoss1Controller>();
+        BigBoss1Controller b = Boss<BigBoss1Controller>(aeGuns: false);
         GameData d = GameController.Instance.data;
         var score = Object.FindObjectOfType<TopUIPanel>().txtScore;
         List<BigBoss1State> seen = new List<BigBoss1State>();

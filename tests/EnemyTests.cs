@@ -10,7 +10,7 @@ public class EnemyTests
     [Fact]
     public void EachEnemyKindOfLevel1IsKilledByTheShipsGun()
     {
-        GameController g = Play.Level(1);
+        GameController g = Play.Level(1, aeGuns: false);
         UnityEngine.Random.InitState(1);
         var kinds = new HashSet<TypeEnemy>();
         var killed = new HashSet<TypeEnemy>();
@@ -262,7 +262,7 @@ public class EnemyTests
     [Fact]
     public void RocketWarningOfLevel2StrikesFromTheStart()
     {
-        GameController g = Play.Level(2);
+        GameController g = Play.Level(2, aeGuns: false);
         UnityEngine.Random.InitState(1);
         Assert.True(Host.Tap("TapToStart"));
         Assert.True(Play.Until(() => g.listEnemy.Exists(e => e is RocketWarning), 10));
