@@ -221,24 +221,24 @@ public class EnemyController : MonoBehaviour, IHealth
     }
 
     /// <summary>
-    /// Extra hp on top of hp: 2% of it per level after the first, twice that in Endless. PvP and
-    /// BossMode have their own multipliers and get none.
+    /// Extra hp for the chosen difficulty (TypeMode): none on Easy, half of hp on Normal, all of it
+    /// again on Heroeic.
     /// </summary>
     public float HpBonusByMode(float hp)
     {
-        return hp * LevelBonus(0.02f);
+        return hp * 0.5f * ModeStep();
     }
 
-    /// <summary>Extra bullet speed: 1% per level after the first, twice that in Endless.</summary>
+    /// <summary>Extra bullet speed: 10% per difficulty step above Easy.</summary>
     public float BulletSpeedBonusByMode(float bulletSpeed)
     {
-        return bulletSpeed * LevelBonus(0.01f);
+        return bulletSpeed * 0.1f * ModeStep();
     }
 
-    /// <summary>Extra shoot chance: a point per 4 levels after the first, twice that in Endless.</summary>
+    /// <summary>Extra shoot chance: 5 points per difficulty step above Easy.</summary>
     public int ShotPercentBonusByMode()
     {
-        return Mathf.FloorToInt(LevelBonus(0.25f));
+        return 5 * ModeStep();
     }
 
     /// <summary>True while the enemy is inside the screen edges (GameManager.tranSide*).</summary>
@@ -259,24 +259,9 @@ public class EnemyController : MonoBehaviour, IHealth
         HP(atk);
     }
 
-    private float LevelBonus(float perLevel)
+    private int ModeStep()
     {
-        ProfileUser profile = Singleton<GameManager>.Instance.profileUser;
-        if (profile.IsPlayingPvp())
-        {
-            return 0f;
-        }
-        int level = Mathf.Max(0, profile.GetCurrentLevelSelect() - 1);
-        GameMode mode = profile.GetCurrentGameModeSelect();
-        if (mode == GameMode.BossMode)
-        {
-            return 0f;
-        }
-        if (mode == GameMode.Endless)
-        {
-            return 2f * perLevel * level;
-        }
-        return perLevel * level;
+        return Mathf.Clamp(Singleton<GameManager>.Instance.profileUser.GetCurrentModeSelect(), (int)TypeMode.Easy, (int)TypeMode.Heroeic);
     }
 
     private bool IsInsideScreen(float margin)

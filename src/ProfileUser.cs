@@ -74,6 +74,11 @@ public class ProfileUser
         PlayerPrefs.SetInt("CurrentModeSelect", mode);
     }
 
+    public int GetCurrentModeSelect()
+    {
+        return PlayerPrefs.GetInt("CurrentModeSelect", (int)TypeMode.Easy);
+    }
+
     public int GetCoin() { return PlayerPrefs.GetInt("Coin", 0); }
     public int GetShield() { return PlayerPrefs.GetInt("Shield", 0); }
     public int GetBomb() { return PlayerPrefs.GetInt("Bomb", 0); }

@@ -179,7 +179,7 @@ public class BossTests
     [Fact]
     public void BigBoss1GunRolesAndHullUnlocking()
     {
-        BigBoss1Controller b = Boss<BigBoss1Controller>();
+        BigBoss1Controller b = Boss<BigBoss1Controller>(false);
         List<PartEnemy> guns = b.listGuns;
         foreach (PartEnemy p in guns)
         {

@@ -48,22 +48,22 @@ public class EnemyTests
     }
 
     [Fact]
-    public void StatsScaleByWaveThenLevelThenOneModeMultiplierThenEndlessRoundWithHpMaxLast()
+    public void StatsScaleByWaveThenDifficultyThenOneModeMultiplierThenEndlessRoundWithHpMaxLast()
     {
         GameController g = Play.Level(1);
-        PlayerPrefs.SetInt("CurrentLevelSelect", 5);
+        Singleton<GameManager>.Instance.profileUser.SetCurrentModeSelect((int)TypeMode.Heroeic);
         Kit.Set(g, "roundEndless", 2);
         GeneralConfig config = ServerConfigManager.Instance.Config.genaralConfig;
         config.hp0 = 2f;
         InfoWave w = Wave();
-        // Base hp 20, bullet speed 3; wave +50% each; level 5 adds 8% hp, 4% bullet speed and a
-        // shoot point (twice in Endless); then hp0 2, hp1 1.2 or hp5 1.5; then 1.2 for 2 rounds.
+        // Base hp 20, bullet speed 3; wave +50% each; Heroeic doubles hp, adds 20% bullet speed
+        // and 10 shoot points; then hp0 2, hp1 1.2 or hp5 1.5; then 1.2 for 2 rounds.
         var cases = new (GameMode mode, float hp, float bullet, int shoot)[]
         {
-            (GameMode.Campaign, 30 * 1.08f * 1.2f, 4.5f * 1.04f, 51),
-            (GameMode.Endless, 30 * 1.16f * 1.2f * 1.2f, 4.5f * 1.08f, 52),
-            (GameMode.BossMode, 30 * 1.5f * 1.2f, 4.5f, 50),
-            (GameMode.Pvp1vs1, 30 * 2f * 1.2f, 4.5f, 50),
+            (GameMode.Campaign, 60 * 1.2f, 5.4f, 60),
+            (GameMode.Endless, 60 * 1.2f * 1.2f, 5.4f, 60),
+            (GameMode.BossMode, 60 * 1.5f * 1.2f, 5.4f, 60),
+            (GameMode.Pvp1vs1, 60 * 2f * 1.2f, 5.4f, 60),
         };
         try
         {
