@@ -1,21 +1,14 @@
 namespace RoomRequest
 {
     /// <summary>
-    /// The player's seat in a PvP room on the room server. getCurrentRoom() is null unless the
-    /// player has joined a room and not left it.
+    /// The player's seat in a PvP room on the room server. getCurrentRoom() is null while the
+    /// player is in no room.
     /// </summary>
     public class ClientRoom
     {
         private static ClientRoom currentRoom;
 
-        public readonly string roomName;
-        public readonly int playerId;
-
-        private ClientRoom(string roomName, int playerId)
-        {
-            this.roomName = roomName;
-            this.playerId = playerId;
-        }
+        public string roomName;
 
         public static ClientRoom getCurrentRoom()
         {
@@ -23,30 +16,11 @@ namespace RoomRequest
         }
 
         /// <summary>
-        /// Leaves the current room, if any, and joins (or opens) the named one.
-        /// </summary>
-        public static ClientRoom JoinRoom(string roomName)
-        {
-            LeaveRoom();
-            currentRoom = new ClientRoom(roomName, RoomServer.Join(roomName));
-            return currentRoom;
-        }
-
-        public static void LeaveRoom()
-        {
-            if (currentRoom != null)
-            {
-                RoomServer.Leave(currentRoom.roomName, currentRoom.playerId);
-                currentRoom = null;
-            }
-        }
-
-        /// <summary>
         /// Tells the room this player picked up an item (a TypeItem value).
         /// </summary>
         public void updateItem(byte item)
         {
-            RoomServer.UpdateItem(roomName, playerId, item);
+            RoomServer.UpdateItem(roomName, item);
         }
     }
 }

@@ -15,9 +15,6 @@ namespace BrivaNix
         /// <summary>Number of war sessions opened so far; the latest session has this id.</summary>
         public static int sessionCounter;
 
-        /// <summary>Number of requests the server answered.</summary>
-        public static int requestCount;
-
         private static WarSessionInfo session;
 
         /// <summary>
@@ -43,17 +40,6 @@ namespace BrivaNix
             return session != null && DateTime.UtcNow < session.endTime;
         }
 
-        /// <summary>
-        /// Closes the session, forgets the counters and brings the server back online.
-        /// </summary>
-        public static void Reset()
-        {
-            online = true;
-            sessionCounter = 0;
-            requestCount = 0;
-            session = null;
-        }
-
         internal static void Send(GetWarSessionInfoRequest request, Action<GetWarSessionInfoResponse> onResponse, Action<Exception> onException)
         {
             Action deliver = null;
@@ -69,7 +55,6 @@ namespace BrivaNix
                     return;
                 }
 
-                requestCount++;
                 GetWarSessionInfoResponse response = new GetWarSessionInfoResponse();
                 if (IsSessionOpen())
                 {

@@ -48,8 +48,6 @@ namespace Firebase.Analytics
 
         public static readonly List<AnalyticsEvent> events = new List<AnalyticsEvent>();
         public static readonly Dictionary<string, string> userProperties = new Dictionary<string, string>();
-        public static string currentScreen;
-        public static string currentScreenClass;
 
         public static void LogEvent(string name)
         {
@@ -105,12 +103,10 @@ namespace Firebase.Analytics
         }
 
         /// <summary>
-        /// Sets the current screen and logs the screen_view event Firebase records for it.
+        /// Logs the screen_view event Firebase records for the current screen.
         /// </summary>
         public static void SetCurrentScreen(string screenName, string screenClass)
         {
-            currentScreen = screenName;
-            currentScreenClass = screenClass;
             events.Add(new AnalyticsEvent("screen_view", new[]
             {
                 new Parameter("firebase_screen", screenName),
