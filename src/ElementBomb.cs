@@ -27,13 +27,10 @@ public class ElementBomb : MonoBehaviour
     }
     private void MoveP1(Vector3 target)
     {
-        if (isMoveP2)
-        {
-            return;
-        }
         // time keeps counting from Init, so the first delay is measured from spawn.
-        time += Time.deltaTime;
-        if (time < timeDelayToMove)
+        if (!isMoveP2)
+            time += Time.deltaTime;
+        if (time < timeDelayToMove || isMoveP2)
         {
             return;
         }
