@@ -497,6 +497,7 @@ public static class GamePlayScene
         ingame.btTapToStart = Kit.Button("TapToStart", ingame.transform, "Tap to start");
         ingame.uiWinController = Kit.Obj("UIWin", ingame.transform, false).AddComponent<UIWinController>();
         ingame.uiWinController.btReplay = Kit.Button("Replay", ingame.uiWinController.transform);
+        ingame.listGiftBossMode = Shared.BuildGifts(ingame.uiWinController.transform);
         // The HUD's bomb button, wired as its OnClick would be in the inspector.
         Kit.Button("Bomb", canvas.transform).onClick.AddListener(game.skillBombController.InstanceBomb);
 
@@ -570,6 +571,7 @@ public static class GamePlayScene
             return storm == null ? null : (storm.GetComponent<ParticleSystem>().isPlaying ? "on" : "off");
         });
         Kit.WatchShown(Singleton<UIIngame>.Instance.uiWinController.gameObject);
+        Kit.Watch("boss rewards", () => Singleton<GameManager>.Instance.profileUser.GetCurrentGameModeSelect() == GameMode.BossMode && game.fsmController.GameFSM.currentState.GetId() == (int)GameState.Win ? Shared.Gifts(Singleton<UIIngame>.Instance.listGiftBossMode) : null);
     }
 
     /// <summary>The live bosses with the guns each has left; "none" once the last one has gone.</summary>

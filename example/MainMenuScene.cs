@@ -155,12 +155,12 @@ public static class MainMenuScene
     {
         List<ElementSelectMode> modes = new List<ElementSelectMode>();
         List<ElementBoosterModeBoss> boosters = new List<ElementBoosterModeBoss>();
-        List<ElementGiftBossMode> gifts = new List<ElementGiftBossMode>();
         PreStartModeBoss pre = null;
+        List<ElementGiftBossMode> gifts = null;
         GameObject go = Panel("PreStartModeBoss", parent, () => string.Join(", ", modes.Select(m => Kit.Get(m, "type")
                 + Flags(m, "objSelected", " selected", "objLock", " locked", "objCompleted", " completed")))
             + (pre.txtUnlockMode.gameObject.activeSelf ? " (" + pre.txtUnlockMode.GetComponent<Text>().text + ")" : "")
-            + "; rewards " + string.Join(" ", gifts.Where(g => g.gameObject.activeSelf).Select(g => Kit.Get(g, "type") + " " + ((Text)Kit.Get(g, "txtCount")).text))
+            + "; rewards " + Shared.Gifts(gifts)
             + "; boosters " + string.Join(" ", boosters.Select(b => Kit.Get(b, "typeBoosterIngame") + " " + ((Text)Kit.Get(b, "txtCount")).text + " at " + b.txtPriceOn.text)), true);
         pre = go.AddComponent<PreStartModeBoss>();
         pre.btnPlay = Kit.Button("BtnPlayBoss", go.transform, "Play");
@@ -190,11 +190,7 @@ public static class MainMenuScene
             booster.txtPriceOff = Kit.Text("TxtPriceOff", b.transform);
             boosters.Add(booster);
         }
-        foreach (TypeGift type in new[] { TypeGift.Coin, TypeGift.MaterialGear, TypeGift.Nut, TypeGift.Gas, TypeGift.PvPCoin, TypeGift.DarkBat })
-        {
-            GameObject g = Kit.Obj("Gift" + type, go.transform);
-            gifts.Add(Fill(g.AddComponent<ElementGiftBossMode>(), "txtCount", Kit.Text("TxtCount", g.transform), "icon", Kit.Image("Icon", g.transform), "type", type));
-        }
+        gifts = Shared.BuildGifts(go.transform);
         Fill(pre, "listSelectMode", modes, "listBooster", boosters, "listGift", gifts);
         return pre;
     }
@@ -353,7 +349,7 @@ public static class MainMenuScene
 
     /// <summary>
     /// The developer menu (kept across scenes). Its one command, made once, raises the level
-    /// reached to 11 with three Easy stars on levels 1-10 and reloads the menu, so the unlocked
+    /// reached to 11 with three Easy stars on levels 1-10 (through the game's own setters) and reloads the menu, so the unlocked
     /// modes can be tried from the command line.
     /// </summary>
     private static void BuildTestMenu()
@@ -375,7 +371,7 @@ public static class MainMenuScene
             Singleton<PlayerDataManager>.Instance.SaveLevelReached(11);
             for (int level = 1; level <= 10; level++)
             {
-                PlayerPrefs.SetInt("Star_" + level + "_" + (int)TypeMode.Easy, 3);
+                Singleton<PlayerDataManager>.Instance.SaveStarMode(level, TypeMode.Easy, 3);
             }
             UnityEngine.SceneManagement.SceneManager.LoadScene("Main Menu");
         });

@@ -1,7 +1,9 @@
 // The objects both scenes hold: the camera, the screen edges and the GameManager with its data
 // assets from data/ (art is blank placeholder sprites).
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Shared
 {
@@ -48,5 +50,27 @@ public static class Shared
         gm.objectPooler = go.AddComponent<ObjectPooler>();
         gm.objectPooler.listSpriteGift = Kit.Blanks("Gift", System.Enum.GetValues(typeof(TypeGift)).Length);
         return gm;
+    }
+
+    /// <summary>The boss-mode reward entries: the pre-start panel's and the GamePlay end screen's.</summary>
+    public static List<ElementGiftBossMode> BuildGifts(Transform parent)
+    {
+        List<ElementGiftBossMode> gifts = new List<ElementGiftBossMode>();
+        foreach (TypeGift type in new[] { TypeGift.Coin, TypeGift.MaterialGear, TypeGift.Nut, TypeGift.Gas, TypeGift.PvPCoin, TypeGift.DarkBat })
+        {
+            GameObject g = Kit.Obj("Gift" + type, parent);
+            ElementGiftBossMode gift = g.AddComponent<ElementGiftBossMode>();
+            Kit.Set(gift, "txtCount", Kit.Text("TxtCount", g.transform));
+            Kit.Set(gift, "icon", Kit.Image("Icon", g.transform));
+            Kit.Set(gift, "type", type);
+            gifts.Add(gift);
+        }
+        return gifts;
+    }
+
+    /// <summary>The shown entries, as "Coin x150 Nut x2".</summary>
+    public static string Gifts(List<ElementGiftBossMode> gifts)
+    {
+        return string.Join(" ", gifts.Where(g => g.gameObject.activeSelf).Select(g => Kit.Get(g, "type") + " " + ((Text)Kit.Get(g, "txtCount")).text));
     }
 }

@@ -24,6 +24,8 @@ public class EnemyController : MonoBehaviour, IHealth
     public bool isDie;
     public bool isDropItem;
     public List<ItemDrop> listItemDrop;
+    /// <summary>The wave that spawned the enemy.</summary>
+    public InfoWave infoWave;
 
     public Transform rotationEnemy;
     public SplineAnimator splineAnimator;
@@ -69,6 +71,7 @@ public class EnemyController : MonoBehaviour, IHealth
             score = enemyData.score;
             coin = enemyData.coin;
         }
+        this.infoWave = infoWave;
         if (infoWave != null)
         {
             shootPercent = infoWave.shootPercent;

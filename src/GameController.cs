@@ -1,10 +1,12 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using SkyForce;
 
 /// <summary>
 /// Owns the GamePlay loop: while the FSM is in InGame it scrolls the map, starts waves, updates
-/// enemies, items and bombs, feeds the combo and mission HUD, and ends the level on a win or loss.
+/// enemies, items and bombs, feeds the combo and mission HUD, and ends the level on a win or loss,
+/// recording the result in the player's progress.
 /// </summary>
 public class GameController : Singleton<GameController>
 {
@@ -35,6 +37,7 @@ public class GameController : Singleton<GameController>
     private int countCombo;
     private float tmpTimeCombo;
     private int numStationRepair;
+    private int numKillMission;
     private int numKillShown;
     private int numKillCombo;
     private int roundEndless;
@@ -47,7 +50,7 @@ public class GameController : Singleton<GameController>
         }
 
         poolController.InitPool();
-        levelController.Load(Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect());
+        levelController.Load(GetLevelFile());
         mapController.InitData();
         skillBombController.Init(this);
         uiMissionIngame.Init();
@@ -102,7 +105,7 @@ public class GameController : Singleton<GameController>
             if (Singleton<GameManager>.Instance.profileUser.GetCurrentGameModeSelect() == GameMode.Endless)
             {
                 roundEndless++;
-                levelController.Load(Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect());
+                levelController.Load(GetLevelFile());
                 mapController.SetupDataEndless();
                 return;
             }
@@ -112,9 +115,27 @@ public class GameController : Singleton<GameController>
         }
     }
 
+    /// <summary>
+    /// Leaving the scene mid-run ends the run, so items still flying to the ship give nothing.
+    /// </summary>
+    private void OnDisable()
+    {
+        fsmController.ChangeState(GameState.Ready);
+    }
+
+    /// <summary>
+    /// In BossMode the selected level holds the boss (TypeBoss), whose level file is named after it.
+    /// </summary>
+    private string GetLevelFile()
+    {
+        int select = Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect();
+        return Singleton<GameManager>.Instance.profileUser.GetCurrentGameModeSelect() == GameMode.BossMode ? ((TypeBoss)select).ToString() : "level_" + select;
+    }
+
     private void EndGame(GameState state)
     {
         fsmController.ChangeState(state);
+        SaveResult(state == GameState.Win);
         isActionIngame = false;
         mapController.isStopBG = true;
         if (countCombo > 1)
@@ -122,6 +143,57 @@ public class GameController : Singleton<GameController>
             comboView.ActiveShowCombo(false);
         }
         countCombo = 0;
+    }
+
+    /// <summary>
+    /// A win keeps the run's coins. In Campaign it stores the level's stars in the chosen difficulty
+    /// (1, plus 1 for each mission row completed) and opens the next level; in BossMode it grants the
+    /// difficulty's rewards and steps the boss's progress on, opening the next boss once completed.
+    /// </summary>
+    private void SaveResult(bool isWin)
+    {
+        ProfileUser profile = Singleton<GameManager>.Instance.profileUser;
+        PlayerDataManager playerData = Singleton<PlayerDataManager>.Instance;
+        int level = profile.GetCurrentLevelSelect();
+        int mode = profile.GetCurrentModeSelect();
+        GameMode gameMode = profile.GetCurrentGameModeSelect();
+        if (!isWin)
+        {
+            if (gameMode == GameMode.Campaign)
+            {
+                Analytics.LogEndGameLose(level, mode);
+            }
+            return;
+        }
+
+        profile.AddCoin(data.coin, Analytics.WIN);
+        if (gameMode == GameMode.Campaign)
+        {
+            Analytics.LogEndGameWin(level, mode);
+            bool isMission1 = uiMissionIngame.levelZone == 0 ? data.pvpTimePlay <= 60f : numKillMission == data.GetTotalEnemyMission();
+            bool isMission2 = data.TotalStation > 0 && numStationRepair == data.TotalStation;
+            playerData.SaveStarMode(level, (TypeMode)mode, 1 + (isMission1 ? 1 : 0) + (isMission2 ? 1 : 0));
+            if (level == playerData.GetLevelReached())
+            {
+                playerData.SaveLevelReached(level + 1);
+            }
+        }
+        else if (gameMode == GameMode.BossMode)
+        {
+            foreach (ElementGiftBossMode gift in Singleton<UIIngame>.Instance.listGiftBossMode)
+            {
+                gift.Setup(mode);
+                gift.SaveGift();
+            }
+            if (playerData.GetLevelBoss(level) == mode)
+            {
+                playerData.SaveLevelBoss(level, mode + 1);
+                if (mode == (int)TypeMode.Heroeic && level + 1 < Enum.GetValues(typeof(TypeBoss)).Length)
+                {
+                    playerData.SaveLevelBoss(level + 1, 0);
+                }
+            }
+        }
     }
 
     /// <summary>
@@ -139,6 +211,11 @@ public class GameController : Singleton<GameController>
     public void RemoveEnemy(EnemyController enemy, bool isStore)
     {
         listEnemy.Remove(enemy);
+        // Only the kills that the level's total counts (the waves' enemies of counted kinds).
+        if (enemy.isDie && data.listTypeEnemyMission.Contains(enemy.typeEnemy) && levelController.listPath.Exists(path => path.infoWave == enemy.infoWave))
+        {
+            numKillMission++;
+        }
         if (enemy.isDie && enemy.typeEnemy == TypeEnemy.H1)
         {
             numStationRepair++;
@@ -206,16 +283,15 @@ public class GameController : Singleton<GameController>
     }
 
     /// <summary>
-    /// Kills (stations left out) are sent when they change; the time is sent every frame and the
+    /// Kills counted in the level's total are sent when they change; the time is sent every frame and the
     /// mission panel refreshes it once per second.
     /// </summary>
     private void UpdateMission()
     {
-        int numKill = data.numEnemyDie - numStationRepair;
-        if (numKill != numKillShown)
+        if (numKillMission != numKillShown)
         {
-            numKillShown = numKill;
-            uiMissionIngame.ShowMission(TypeUIMission.Kill_All_Enemy, numKill);
+            numKillShown = numKillMission;
+            uiMissionIngame.ShowMission(TypeUIMission.Kill_All_Enemy, numKillMission);
         }
 
         uiMissionIngame.ShowMission(TypeUIMission.Complete_Level_In_1_minute, (int)data.pvpTimePlay);

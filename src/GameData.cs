@@ -15,6 +15,8 @@ public class GameData
     public int numBody;
     public int TotalEnemy;
     public int TotalStation;
+    /// <summary>The enemy kinds that GetInfoPath counts in TotalEnemy.</summary>
+    public HashSet<TypeEnemy> listTypeEnemyMission = new HashSet<TypeEnemy>();
     /// <summary>
     /// Squared distance within which items follow the ship; 4 means 2 units.
     /// </summary>

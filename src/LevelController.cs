@@ -5,7 +5,7 @@ using UnityEngine;
 using SkyForce;
 
 /// <summary>
-/// Loads a level file (levels/level_{n}): the map type, the islands and the waves. Each wave's
+/// Loads a level file (levels/level_{n}, or levels/Boss{n} in BossMode): the map type, the islands and the waves. Each wave's
 /// InfoWave lives on its own GameObject under this controller.
 /// </summary>
 public class LevelController : MonoBehaviour
@@ -17,7 +17,7 @@ public class LevelController : MonoBehaviour
     /// <summary>
     /// Replaces the previous level's data; the old wave objects are destroyed.
     /// </summary>
-    public void Load(int level)
+    public void Load(string file)
     {
         for (int i = 0; i < listPath.Count; i++)
         {
@@ -26,10 +26,10 @@ public class LevelController : MonoBehaviour
         listIsLand = new List<IslandData>();
         listPath = new List<PathData>();
 
-        TextAsset textAsset = Resources.Load<TextAsset>("levels/level_" + level);
+        TextAsset textAsset = Resources.Load<TextAsset>("levels/" + file);
         if (textAsset == null)
         {
-            Debug.LogError("Level " + level + " not found");
+            Debug.LogError("Level " + file + " not found");
             return;
         }
 

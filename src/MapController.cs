@@ -824,6 +824,7 @@ public class MapController : MonoBehaviour
 
                     default:
                         Singleton<GameController>.Instance.data.TotalEnemy += 1;
+                        Singleton<GameController>.Instance.data.listTypeEnemyMission.Add(listPath[i].infoWave.listEnemy[j]);
                         break;
                 }
             }

@@ -25,6 +25,11 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
         return PlayerPrefs.GetInt("LevelBoss_" + typeBoss, typeBoss == 0 ? 0 : -1);
     }
 
+    public void SaveLevelBoss(int typeBoss, int level)
+    {
+        PlayerPrefs.SetInt("LevelBoss_" + typeBoss, level);
+    }
+
     public int GetLevelReached()
     {
         return PlayerPrefs.GetInt("LevelReached", 1);
@@ -38,6 +43,14 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
     public int GetStarMode(int level, TypeMode mode)
     {
         return PlayerPrefs.GetInt("Star_" + level + "_" + (int)mode, 0);
+    }
+
+    /// <summary>
+    /// Keeps the best result: a lower star count leaves the stored one.
+    /// </summary>
+    public void SaveStarMode(int level, TypeMode mode, int star)
+    {
+        PlayerPrefs.SetInt("Star_" + level + "_" + (int)mode, Mathf.Max(star, GetStarMode(level, mode)));
     }
 
     public int GetProgressStarReward()

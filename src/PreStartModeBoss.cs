@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The panel before a boss fight: difficulty choices, boosters to buy and the rewards of the
@@ -15,11 +16,13 @@ public class PreStartModeBoss : MonoBehaviour
     [SerializeField] private List<ElementBoosterModeBoss> listBooster = new List<ElementBoosterModeBoss>();
     [SerializeField] private List<ElementGiftBossMode> listGift = new List<ElementGiftBossMode>();
 
+    private void Start()
+    {
+        btnPlay.onClick.AddListener(OnClickBtnPlay);
+    }
+
     private void OnEnable()
     {
-        // Not yet wired by the scene builder.
-        if (btnPlay == null)
-            return;
         btnPlay.gameObject.SetActive(true);
         txtUnlockMode.gameObject.SetActive(false);
         for (int i = 0; i < listSelectMode.Count; i++)
@@ -34,6 +37,14 @@ public class PreStartModeBoss : MonoBehaviour
         int boss = Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect();
         int mode = Math.Min(Math.Max(Singleton<PlayerDataManager>.Instance.GetLevelBoss(boss), 0), 2);
         SetUpReward(mode);
+    }
+
+    /// <summary>
+    /// Plays the boss and difficulty that the panel chose (BossMode is already the selected mode).
+    /// </summary>
+    private void OnClickBtnPlay()
+    {
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void HideSellected()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -7,6 +8,8 @@ public class UIIngame : Singleton<UIIngame>
 {
     public Button btTapToStart;
     public UIWinController uiWinController;
+    /// <summary>The boss-mode rewards on the end screen, granted on a BossMode win.</summary>
+    public List<ElementGiftBossMode> listGiftBossMode = new List<ElementGiftBossMode>();
 
     private void Start()
     {

@@ -25,6 +25,52 @@ public class LevelTests
     }
 
     [Fact]
+    public void WinningALevelFromTheMapRecordsItsStarsCoinsAndTheNextLevel()
+    {
+        Play.Start("Main Menu");
+        Host.Tap("BtnCampaign");
+        Host.Tap("BtnLevel1");
+        Host.Command("load GamePlay");
+        GameController g = GameController.Instance;
+        Host.Tap("TapToStart");
+        Assert.True(Play.Until(() => Play.Lines.Contains("UIWin shown"), 60));
+        int coins = g.data.coin;
+        Host.Command("load Main Menu");
+        Host.Tap("BtnCampaign");
+        PlayerDataManager p = Singleton<PlayerDataManager>.Instance;
+        Assert.Equal((2, 3, coins), (p.GetLevelReached(), p.GetStarMode(1, TypeMode.Easy), Singleton<GameManager>.Instance.profileUser.GetCoin()));
+        Assert.Contains("map levels: 2 of 20 unlocked, stars 1:x3", Play.Lines);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void KillsRowCountsOnlyTheEnemiesOfItsTotalAndReplayingKeepsTheLevelReached()
+    {
+        Play.Start("Main Menu");
+        Host.Tap("BtnTestUnlock");
+        PlayerPrefs.SetInt("CurrentLevelSelect", 2);
+        Host.Command("load GamePlay");
+        GameController g = GameController.Instance;
+        Host.Tap("TapToStart");
+        Assert.True(Play.Until(() => Play.Lines.Contains("game state: Win"), 160));
+        Assert.True(g.data.numEnemyDie > g.data.TotalEnemy + g.data.TotalStation);
+        Assert.True(Play.Lines.IndexOf("mission 1: 8/8") > Play.Lines.FindLastIndex(l => l.StartsWith("bosses: BigBoss1")));
+        PlayerDataManager p = Singleton<PlayerDataManager>.Instance;
+        Assert.Equal((11, 3), (p.GetLevelReached(), p.GetStarMode(2, TypeMode.Easy)));
+    }
+
+    [Fact]
+    public void LeavingMidRunAppliesNoItemStillFlying()
+    {
+        Play.Start("GamePlay");
+        Host.Tap("TapToStart");
+        Host.Run(2.6f);
+        Assert.NotEmpty(Object.FindObjectsOfType<BaseItem>());
+        Host.Command("load Main Menu");
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void LosingAtZeroHpShowsTheEndPanelAndReplayPlaysTheLevelAgain()
     {
         Play.Start("GamePlay");

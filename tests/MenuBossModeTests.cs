@@ -73,6 +73,33 @@ public class MenuBossModeTests
     }
 
     [Fact]
+    public void PlayFightsTheChosenBossAndAWinGrantsItsRewardsAndOpensTheNextMode()
+    {
+        GameManager gm = PreStart();
+        Assert.True(Host.Tap("BtnPlayBoss"));
+        Assert.Contains("scene loaded: GamePlay", Play.Lines);
+        Host.Tap("TapToStart");
+        Assert.True(Play.Until(() => Play.Lines.Contains("game state: Win"), 60));
+        Assert.Contains("bosses: MinibossQ1 (2 guns)", Play.Lines);
+        int coins = GameController.Instance.data.coin;
+        Host.Command("load Main Menu");
+        Assert.Equal((1, coins, 5, 5), (Pref("LevelBoss_0"), Pref("Coin"), Pref("MaterialGear"), Pref("Fragment_" + (int)TypeAircraft.DarkBatAircraft)));
+        Assert.True(coins > 500);
+        Host.Tap("BtnCampaign");
+        Host.Tap("BtnBoss");
+        Assert.StartsWith("PanelMapLoaderModeBoss: shown, Boss1 1/3 open, Boss2 0/3 locked", Last("PanelMapLoaderModeBoss"));
+        PlayerPrefs.SetInt("LevelBoss_0", 2);
+        Host.Tap("BtnBossTile1");
+        Assert.StartsWith("PreStartModeBoss: shown, Easy completed, Normal completed, Heroeic selected", Last("PreStartModeBoss"));
+        Host.Tap("BtnPlayBoss");
+        Play.Lines.Clear();
+        Host.Tap("TapToStart");
+        Assert.True(Play.Until(() => Play.Lines.Contains("game state: Win"), 60));
+        Assert.Equal((3, 0, -1), (Pref("LevelBoss_0"), PlayerPrefs.GetInt("LevelBoss_1", -1), PlayerPrefs.GetInt("LevelBoss_2", -1)));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void BossTilesAreLockedBelowZeroPlayableFromZeroToTwoAndCompletedFromThree()
     {
         GameManager gm = Map();
