@@ -1,6 +1,11 @@
 // The start: loads the scene named on the command line, then takes typed commands.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
+using Facebook.Unity;
+using Firebase.Analytics;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -37,6 +42,18 @@ public static class Host
                 MainMenuScene.Build();
             }
         };
+        FirebaseAnalytics.events.CollectionChanged += (s, e) => PrintEvents(e.NewItems, (AnalyticsEvent a) => "firebase " + a.name + string.Concat(a.parameters.Select(p => " " + p.name + "=" + p.value)));
+        FB.appEvents.CollectionChanged += (s, e) => PrintEvents(e.NewItems, (AppEvent a) => "facebook " + a.logEvent + " " + a.valueToSum + string.Concat(a.parameters.Select(p => " " + p.Key + "=" + p.Value)));
+        AppsFlyer.events.CollectionChanged += (s, e) => PrintEvents(e.NewItems, (KeyValuePair<string, Dictionary<string, string>> a) => "appsflyer " + a.Key + string.Concat(a.Value.Select(p => " " + p.Key + "=" + p.Value)));
+    }
+
+    /// <summary>One line per analytics event a service stand-in records, as it arrives.</summary>
+    private static void PrintEvents<T>(IList added, Func<T, string> describe)
+    {
+        foreach (T a in added ?? new T[0])
+        {
+            Kit.Print("analytics: " + describe(a));
+        }
     }
 
     public static void Start(string scene)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,37 +15,15 @@ public class DialogAttentionController : SingletonUICanvas<DialogAttentionContro
 
     private void Start()
     {
-        if (btnClose != null)
-        {
-            btnClose.onClick.AddListener(() => Show(false));
-        }
+        btnClose.onClick.AddListener(() => Show(false));
     }
 
     public void ShowDialog(TypeTitlePopup title, TypeContentPopup content, string text, TypeButtonPopup button)
     {
-        if (txtTitle == null)
-        {
-            txtTitle = new GameObject("Title").AddComponent<Text>();
-            txtTitle.transform.SetParent(transform, false);
-        }
-        if (txtContent == null)
-        {
-            txtContent = new GameObject("Content").AddComponent<Text>();
-            txtContent.transform.SetParent(transform, false);
-        }
         TextCollection collection = Singleton<GameManager>.Instance.txtCollection;
-        string titleKey;
-        if (collection == null || collection.dictTitlePopup == null || !collection.dictTitlePopup.TryGetValue(title, out titleKey))
-        {
-            titleKey = title.ToString();
-        }
-        txtTitle.text = Localization.Get(titleKey);
+        txtTitle.text = Localization.Get(collection.dictTitlePopup[title]);
         txtContent.text = text;
-        Sprite sprite;
-        if (imgButton != null && collection != null && collection.dictButtomPopup != null && collection.dictButtomPopup.TryGetValue(button, out sprite))
-        {
-            imgButton.sprite = sprite;
-        }
+        imgButton.sprite = collection.dictButtomPopup[button];
         Show(true);
     }
 
@@ -56,12 +33,6 @@ public class DialogAttentionController : SingletonUICanvas<DialogAttentionContro
     /// </summary>
     public void ShowDialog(TypeTitlePopup title, TypeContentPopup content, TypeButtonPopup button, int id)
     {
-        TextCollection collection = Singleton<GameManager>.Instance.txtCollection;
-        string contentKey;
-        if (collection == null || collection.dictContentPopup == null || !collection.dictContentPopup.TryGetValue(content, out contentKey))
-        {
-            contentKey = content.ToString();
-        }
-        ShowDialog(title, content, Localization.Get(contentKey), button);
+        ShowDialog(title, content, Localization.Get(Singleton<GameManager>.Instance.txtCollection.dictContentPopup[content]), button);
     }
 }

@@ -44,31 +44,30 @@ public static class Helper
             && pos.y < gameManager.tranSideTop.position.y && pos.y > gameManager.tranSideBottom.position.y;
     }
 
+    private class ActionRunner : MonoBehaviour
+    {
+    }
+
+    private static ActionRunner actionRunner;
+
     /// <summary>
-    /// Runs the action once delay seconds of game time have passed, ticking on the engine's frame
-    /// event instead of a coroutine, so it runs even when the caller is inactive. A clock that went
-    /// back (Engine.Reset) drops the action.
+    /// Runs the action once delay seconds of game time have passed, on a coroutine of a runner
+    /// object kept across scenes, so it runs even when the caller is inactive.
     /// </summary>
     public static void StartActionNotUseCorutines(Action action, float delay)
     {
-        float startTime = Time.time;
-        float endTime = startTime + delay;
-        Action tick = null;
-        tick = () =>
+        if (actionRunner == null)
         {
-            if (Time.time < startTime)
-            {
-                Engine.OnFrame -= tick;
-                return;
-            }
-            if (Time.time < endTime)
-            {
-                return;
-            }
-            Engine.OnFrame -= tick;
-            action();
-        };
-        Engine.OnFrame += tick;
+            actionRunner = new GameObject("HelperActionRunner").AddComponent<ActionRunner>();
+            UnityEngine.Object.DontDestroyOnLoad(actionRunner.gameObject);
+        }
+        actionRunner.StartCoroutine(RunAction(action, delay));
+    }
+
+    private static IEnumerator RunAction(Action action, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        action();
     }
 
     /// <summary>

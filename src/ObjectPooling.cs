@@ -10,10 +10,7 @@ public class ObjectPooling<T>
 
     public void Store(T obj)
     {
-        if (obj != null && !stackPool.Contains(obj))
-        {
-            stackPool.Push(obj);
-        }
+        stackPool.Push(obj);
     }
 
     public T New()

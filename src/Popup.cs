@@ -13,24 +13,11 @@ public class Popup : SingletonUICanvas<Popup>
 
     private void Start()
     {
-        if (btnClose != null)
-        {
-            btnClose.onClick.AddListener(() => Show(false));
-        }
+        btnClose.onClick.AddListener(() => Show(false));
     }
 
     public void Show(string title, string message, bool isLocalize)
     {
-        if (txtTitle == null)
-        {
-            txtTitle = new GameObject("Title").AddComponent<Text>();
-            txtTitle.transform.SetParent(transform, false);
-        }
-        if (txtMessage == null)
-        {
-            txtMessage = new GameObject("Message").AddComponent<Text>();
-            txtMessage.transform.SetParent(transform, false);
-        }
         txtTitle.text = isLocalize ? Localization.Get(title) : title;
         txtMessage.text = isLocalize ? Localization.Get(message) : message;
         Show(true);

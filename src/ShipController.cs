@@ -30,38 +30,19 @@ namespace SkyForce
         private void Start()
         {
             hp = maxHp;
-            if (shipData == null)
-            {
-                shipData = new ShipData();
-            }
-            if (shipData.transformShip == null)
-            {
-                shipData.transformShip = transform;
-            }
-            // Enemy bullets and items find the ship through this collider.
-            if (GetComponent<Collider2D>() == null)
-            {
-                gameObject.AddComponent<CircleCollider2D>().radius = 0.3f;
-            }
-            if (gun != null)
-            {
-                gun.Init(this, false);
-            }
+            gun.Init(this, false);
             for (int i = 0; i < listGunAE.Count; i++)
             {
                 listGunAE[i].Init(this, false);
             }
-            if (objShield != null)
-            {
-                objShield.SetActive(false);
-            }
+            objShield.SetActive(false);
         }
 
         private void Update()
         {
             UpdateShield();
             UpdatePow();
-            if (hp <= 0 || gun == null || !IsInGame())
+            if (hp <= 0 || !IsInGame())
             {
                 return;
             }
@@ -111,7 +92,7 @@ namespace SkyForce
         /// </summary>
         public void LevelUp()
         {
-            if (gun != null && gun.m_bulletNum < maxBulletNum)
+            if (gun.m_bulletNum < maxBulletNum)
             {
                 gun.m_bulletNum++;
             }
@@ -123,10 +104,7 @@ namespace SkyForce
         public void ActiveShield()
         {
             tmpTimeShield = timeShield;
-            if (objShield != null)
-            {
-                objShield.SetActive(true);
-            }
+            objShield.SetActive(true);
         }
 
         /// <summary>
@@ -148,7 +126,7 @@ namespace SkyForce
                 return;
             }
             tmpTimeShield -= Time.deltaTime;
-            if (tmpTimeShield <= 0 && objShield != null)
+            if (tmpTimeShield <= 0)
             {
                 objShield.SetActive(false);
             }

@@ -7,8 +7,8 @@ using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
-/// The app's service hub: it starts Facebook, marks Firebase ready once the dependency check
-/// passes and sends in-app purchases to the billing server for verification.
+/// The app's service hub: it keeps the install version, starts Facebook, marks Firebase ready once
+/// the dependency check passes and sends in-app purchases to the billing server for verification.
 /// </summary>
 [Singleton("SpaceXServices", true)]
 public class SpaceXServices : Singleton<SpaceXServices>
@@ -28,6 +28,8 @@ public class SpaceXServices : Singleton<SpaceXServices>
             return;
         }
         Init();
+        DataManager.InstallVersion = PlayerPrefs.GetInt("InstallVersion", DataManager.Version);
+        PlayerPrefs.SetInt("InstallVersion", DataManager.InstallVersion);
         FB.Init();
         FirebaseApp.CheckDependencies(available => firebaseInitialized = available);
     }

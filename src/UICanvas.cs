@@ -15,10 +15,6 @@ public class UICanvas : MonoBehaviour
         {
             canvas = GetComponentInChildren<Canvas>();
         }
-        if (canvas == null)
-        {
-            canvas = gameObject.AddComponent<Canvas>();
-        }
         isShow = canvas.gameObject.activeInHierarchy;
     }
 

@@ -1,4 +1,5 @@
-using Billing;
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using SkyForce;
@@ -42,8 +43,7 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
 
     private void Start()
     {
-        if (btnBuyIAP != null)
-            btnBuyIAP.onClick.AddListener(OnClickBuyIAP);
+        btnBuyIAP.onClick.AddListener(OnClickBuyIAP);
     }
 
     public void ShowNotEnoughResourcesPanel(bool show, TypeNotEnough type)
@@ -110,16 +110,23 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
     }
 
     /// <summary>
-    /// With no store here, the product id stands as the purchase token. The diamonds are granted
-    /// only when the billing server answers paid.
+    /// With no store here, the product id stands as the purchase token and there is no price. The
+    /// diamonds are granted only when the verification sent by Analytics.LogPurchase answers paid.
     /// </summary>
     private void OnClickBuyIAP()
     {
         Singleton<SoundManager>.Instance.PlayFxSound("button-click 1");
-        BillingServer.Verify(productIdIAP, productIdIAP, paid =>
-        {
-            if (paid)
-                Singleton<GameManager>.Instance.profileUser.AddDiamond(diamondIAP, Analytics.PURCHASE, true);
-        });
+        StartCoroutine(BuyIAP());
+    }
+
+    private IEnumerator BuyIAP()
+    {
+        Dictionary<string, bool> verified = SpaceXServices.Instance.verifiedInapp;
+        verified.Remove(productIdIAP);
+        Analytics.LogPurchase(productIdIAP, productIdIAP, 0f, string.Empty, string.Empty);
+        while (!verified.ContainsKey(productIdIAP))
+            yield return null;
+        if (verified[productIdIAP])
+            Singleton<GameManager>.Instance.profileUser.AddDiamond(diamondIAP, Analytics.PURCHASE, true);
     }
 }

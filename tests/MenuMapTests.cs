@@ -148,7 +148,7 @@ public class MenuMapTests
         Menu(1);
         Assert.True(Host.Tap("BtnCampaign"));
         Assert.Contains("map modes: PVP grey, Endless grey, Boss grey, War grey", Play.Lines);
-        var modes = new[] { ("BtnPVP", 3, "NotiPVP", ""), ("BtnEndless", 4, "NotiEndless", "PanelPrestartEndless"),
+        var modes = new[] { ("BtnPVP", 3, "NotiPVP", "PanelPvpLobby"), ("BtnEndless", 4, "NotiEndless", "PanelPrestartEndless"),
             ("BtnBoss", 5, "NotiModeBoss", "PanelMapLoaderModeBoss"), ("BtnWar", 10, "NotiWarZone", "War_Lobby") };
         foreach (var (btn, lvl, noti, panel) in modes)
         {

@@ -25,7 +25,6 @@ public class ServicesTests
         BillingServer.ResetForTest();
         PlayFabServer.Reset();
         PlayFabClientAPI.ForgetAllCredentials();
-        DataManager.InstallVersion = 87;
         SpaceXServices.Instance.firebaseInitialized = ready;
     }
 
@@ -51,16 +50,21 @@ public class ServicesTests
     }
 
     [Fact]
-    public void ClaimingTheStarsBoxLogsItsDiamonds()
+    public void ClaimingTheStarsBoxAndBuyingABoosterPrintTheirEventsFromTheFirstStart()
     {
         Play.Start("Main Menu");
         Host.Tap("BtnTestUnlock");
-        FirebaseAnalytics.events.Clear();
         Host.Tap("BtnCampaign");
         Host.Tap("BtnRewardStar");
         Host.Tap("BtnClaimStars");
         Assert.Contains("diamonds: 5", Play.Lines);
-        Assert.Equal(new[] { "collect_diamond_stars_box diamond=5" }, Fire());
+        Host.Tap("BtnBoss");
+        Host.Tap("BtnBossTile1");
+        PlayerPrefs.SetInt("Coin", 200);
+        Host.Tap("BtnBuyShield");
+        Assert.Equal(new[] { "analytics: firebase collect_diamond_stars_box diamond=5", "analytics: firebase spent_coin_shield coin=200" },
+            Play.Lines.Where(l => l.StartsWith("analytics")));
+        Assert.Equal(87, PlayerPrefs.GetInt("InstallVersion"));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -75,6 +79,19 @@ public class ServicesTests
         Assert.False(SpaceXServices.Instance.verifiedInapp["tok"]);
         Assert.Empty(FirebaseAnalytics.events);
         Assert.Empty(AppsFlyer.events);
+    }
+
+    [Fact]
+    public void APaidPurchaseFromTheIapButtonIsVerifiedThroughLogPurchaseAndGrantsItsDiamonds()
+    {
+        Start("Main Menu");
+        BillingServer.MarkPaidForTest("diamond_pack_100");
+        Host.Tap("BtnOfferGo");
+        Host.Tap("BtnBuyIAP");
+        Host.Run(0.1f);
+        Assert.True(SpaceXServices.Instance.verifiedInapp["diamond_pack_100"]);
+        Assert.Contains("analytics: appsflyer af_purchase af_content_type=inapp af_quantity=1 af_currency= af_revenue=0 screen=mainmenu", Play.Lines);
+        Assert.Contains("diamonds: 100", Play.Lines);
     }
 
     [Fact]

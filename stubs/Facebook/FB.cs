@@ -1,7 +1,9 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity.FB): Init completes on the next engine
-// frame; app events logged after that are kept where the host and tests can read them.
+// frame; app events logged after that are kept where the host and tests can read them (and watch
+// them arrive).
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -22,7 +24,7 @@ namespace Facebook.Unity
 
     public static class FB
     {
-        public static readonly List<AppEvent> appEvents = new List<AppEvent>();
+        public static readonly ObservableCollection<AppEvent> appEvents = new ObservableCollection<AppEvent>();
 
         public static bool IsInitialized { get; private set; }
 

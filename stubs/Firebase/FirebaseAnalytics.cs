@@ -1,7 +1,8 @@
 // Stand-in for Firebase Analytics: it keeps every logged event, user property and screen where the
-// host and tests can read them, and refuses the names Firebase refuses (1-40 letters, digits or
+// host and tests can read them (and watch the events arrive), and refuses the names Firebase refuses (1-40 letters, digits or
 // underscores, starting with a letter, no firebase_/google_/ga_ prefix; 24 for user properties).
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using UnityEngine;
 
 namespace Firebase.Analytics
@@ -46,7 +47,7 @@ namespace Firebase.Analytics
     {
         public const string EventAppOpen = "app_open";
 
-        public static readonly List<AnalyticsEvent> events = new List<AnalyticsEvent>();
+        public static readonly ObservableCollection<AnalyticsEvent> events = new ObservableCollection<AnalyticsEvent>();
         public static readonly Dictionary<string, string> userProperties = new Dictionary<string, string>();
 
         public static void LogEvent(string name)
