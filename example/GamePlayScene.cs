@@ -16,6 +16,8 @@ public static class GamePlayScene
         Camera camera = Shared.BuildCamera();
         CameraController cameraController = camera.gameObject.AddComponent<CameraController>();
         Kit.Set(cameraController, "aniCamera", camera.gameObject.AddComponent<Animator>());
+        // The lambda is cached, so a scene built again adds no second listener.
+        EventManager.Instance.AddListener<EventShakingCamera>(e => Kit.Print("camera shaken"));
 
         GameManager gameManager = Shared.BuildGameManager();
         gameManager.gameObject.SetActive(true);
@@ -76,6 +78,8 @@ public static class GamePlayScene
             pool.listPrefabFX.Add(Kit.Prefab(type.ToString()));
         }
         pool.prefabElementBomb = Kit.Prefab("ElementBomb").AddComponent<ElementBomb>();
+        pool.prefabElementBomb.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;
+        Kit.Set(pool.prefabElementBomb, "dmg", 50f);
 
         BulletGunSmallMiniBossG1 hand3 = Kit.Prefab("BulletHand3Q1").AddComponent<BulletGunSmallMiniBossG1>();
         hand3.gameObject.AddComponent<CircleCollider2D>().radius = 0.15f;
@@ -390,14 +394,11 @@ public static class GamePlayScene
         GameObject laze = Kit.Obj("LazeGun", boss.transform, false);
         Kit.Set(boss, "objLazeGun", laze);
         boss.animatorLaze = laze.AddComponent<Animator>();
-        // The wreck and the death explosions stand in the scene where the boss roams: the boss is
-        // hidden the moment it dies, and they would go with it.
-        Vector3 wreck = new Vector3(0f, 1.6f, 0f);
-        Kit.Set(boss, "objBreak", Kit.Obj("BigBoss1Break", wreck, null, false));
+        Kit.Set(boss, "objBreak", Kit.Obj("BigBoss1Break", boss.transform, false));
         boss.dataExplosion = new DataExplosion
         {
-            objExploDie = Kit.Obj("ExploDie", wreck, null, false),
-            objExploDieFinish = Kit.Obj("ExploDieFinish", wreck, null, false)
+            objExploDie = Kit.Obj("ExploDie", boss.transform, false),
+            objExploDieFinish = Kit.Obj("ExploDieFinish", boss.transform, false)
         };
         return boss;
     }
@@ -448,7 +449,7 @@ public static class GamePlayScene
     /// </summary>
     private static ShipController BuildShip()
     {
-        GameObject go = Kit.Obj("Ship", new Vector3(0, -4, 0), null, false);
+        GameObject go = Kit.Obj("Ship", new Vector3(0, -4, 0), Kit.Obj("Player").transform, false);
         ShipController ship = go.AddComponent<ShipController>();
         go.AddComponent<CircleCollider2D>().radius = 0.3f;
         GameObject shipBullet = Bullet<ShipBullet>("ShipBullet");
@@ -549,6 +550,26 @@ public static class GamePlayScene
         Kit.Watch("enemies spawned", () => data.numEnemy);
         Kit.Watch("enemies killed", () => data.numEnemyDie);
         Kit.Watch("bosses", Bosses(game));
+        Kit.Watch("boss phase", () =>
+        {
+            foreach (EnemyController e in game.listEnemy)
+            {
+                if (e is MinibossQ1Controller q)
+                {
+                    return "MinibossQ1 Hand" + (((Common.FSM.FSM)Kit.Get(q, "fsm")).currentState.GetId() + 1);
+                }
+                if (e is Miniboss1Zone9Controller z)
+                {
+                    FSMStateBoss small = (FSMStateBoss)Kit.Get(z.fsmGunSmallBoss, "currentState");
+                    return "Miniboss1Zone9 small guns " + (small == null ? "waiting" : small.GetActions()[0].GetType().Name);
+                }
+                if (e is BigBoss1Controller b)
+                {
+                    return "BigBoss1 " + (BigBoss1State)b.fsmBigBoss1Controller.GameFSM.currentState.GetId() + (((GameObject)Kit.Get(b, "objLazeGun")).activeSelf ? " laser" : "");
+                }
+            }
+            return null;
+        });
         Kit.Watch("coins", () => data.coin);
         Kit.Watch("items taken", ItemsTaken());
         Kit.Watch("score", () => game.uiController.topUIPanel.txtScore.text);

@@ -10,6 +10,10 @@ public class ElementBomb : MonoBehaviour
     private bool isMoveP2;
     private Vector3 velocity;
     private IHealth ihealth;
+
+    [SerializeField]
+    private float dmg;
+
     public void Init()
     {
         isMoveP2 = false;
@@ -56,6 +60,15 @@ public class ElementBomb : MonoBehaviour
         }
 
         transform.Translate(Vector3.up * speedMoveP2 * Time.deltaTime);
+    }
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        ihealth = other.transform.parent.gameObject.GetComponent<IHealth>();
+        if (ihealth != null)
+        {
+            ihealth.HP(dmg);
+        }
     }
 
     public void SetTimeDelay(float time)

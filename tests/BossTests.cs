@@ -8,9 +8,9 @@ using static BigBoss1State;
 public class BossTests
 {
     /// <summary>Plays the boss level (seeded) until a T fights.</summary>
-    private static T Boss<T>(bool aeGuns = true) where T : EnemyController
+    private static T Boss<T>() where T : EnemyController
     {
-        Play.Level(2, aeGuns);
+        Play.Level(2);
         Random.InitState(7);
         Host.Tap("TapToStart");
         return Next<T>();
@@ -44,7 +44,7 @@ public class BossTests
     [Fact]
     public void MinibossQ1IsFoughtOnTheBossLevelUntilItDies()
     {
-        MinibossQ1Controller q = Boss<MinibossQ1Controller>(aeGuns: false);
+        MinibossQ1Controller q = Boss<MinibossQ1Controller>();
         FSM f = (FSM)Kit.Get(q, "fsm");
         Animator a = q.animatorController;
         Assert.Equal(0, f.currentState.GetId());
@@ -52,7 +52,13 @@ public class BossTests
         Assert.True(Play.Until(() => f.currentState.GetId() != 0, 5.1f));
         Assert.Equal(f.currentState.GetId() == 1, a.GetBool("isGunRocket"));
         Assert.Equal(f.currentState.GetId() == 2, a.GetBool("isGunShoot"));
-        Assert.True(Play.Until(() => q.isDie, 30));
+        HashSet<int> hands = new HashSet<int>();
+        Assert.True(Play.Until(() =>
+        {
+            hands.Add(f.currentState.GetId());
+            return q.isDie;
+        }, 30));
+        Assert.Equal(3, hands.Count);
         Assert.DoesNotContain(q, GameController.Instance.listEnemy);
         Assert.Empty(Engine.Exceptions);
     }
@@ -60,7 +66,7 @@ public class BossTests
     [Fact]
     public void Miniboss1Zone9IsFoughtOnTheBossLevelUntilItDies()
     {
-        Miniboss1Zone9Controller z = Boss<Miniboss1Zone9Controller>(aeGuns: false);
+        Miniboss1Zone9Controller z = Boss<Miniboss1Zone9Controller>();
         List<int> body = new List<int>(), small = new List<int>();
         float minX = 0, maxX = 0;
         for (int i = 0; i < 2000 && !z.isDie; i++)
@@ -84,26 +90,30 @@ public class BossTests
     [Fact]
     public void BigBoss1IsFoughtOnTheBossLevelUntilItDies()
     {
-        BigBoss1Controller b = Boss<BigBoss1Controller>(aeGuns: false);
+        BigBoss1Controller b = Boss<BigBoss1Controller>();
         GameData d = GameController.Instance.data;
         var score = Object.FindObjectOfType<TopUIPanel>().txtScore;
         List<BigBoss1State> seen = new List<BigBoss1State>();
         int kills = 0, coins = 0, points = 0;
-        for (int i = 0; i < 3000 && !b.isDie; i++)
+        bool laser = false;
+        for (int i = 0; i < 4000 && !b.isDie; i++)
         {
             Add(seen, State(b));
+            laser |= ((GameObject)Kit.Get(b, "objLazeGun")).activeSelf;
             kills = d.numEnemyDie;
             coins = d.coin;
             points = int.Parse(score.text);
             Host.Run(Host.Dt);
         }
         Assert.True(b.isDie);
+        Assert.True(laser);
         Assert.Equal(new[] { StartMove, MoveAI, SpawnEnemy, MoveAI }, seen.Take(4));
         Assert.Equal(kills + 1, d.numEnemyDie);
         Assert.Equal(coins + 100, d.coin);
         Assert.Equal(points + 2000, int.Parse(score.text));
         DataExplosion e = b.dataExplosion;
         Assert.True(e.objExploDie.activeInHierarchy && ((GameObject)Kit.Get(b, "objBreak")).activeInHierarchy);
+        Assert.Equal(b.transform.position, ((GameObject)Kit.Get(b, "objBreak")).transform.position);
         Host.Run(0.96f);
         Assert.False(e.objExploDieFinish.activeSelf);
         Host.Run(0.04f);
@@ -179,7 +189,7 @@ public class BossTests
     [Fact]
     public void BigBoss1GunRolesAndHullUnlocking()
     {
-        BigBoss1Controller b = Boss<BigBoss1Controller>(false);
+        BigBoss1Controller b = Boss<BigBoss1Controller>();
         List<PartEnemy> guns = b.listGuns;
         foreach (PartEnemy p in guns)
         {
@@ -218,9 +228,13 @@ public class BossTests
         int spawned = g.data.numEnemy;
         Assert.True(Play.Until(() => State(b) == SpawnEnemy, 4.1f));
         Assert.True(Fired(9));
-        Assert.True(Play.Until(() => State(b) == MoveAI, 3));
+        List<EnemyController> landed = new List<EnemyController>();
+        Assert.True(Play.Until(() =>
+        {
+            landed = landed.Union(g.listEnemy.Where(x => x.typeEnemy == TypeEnemy.EnemyLanding)).ToList();
+            return State(b) == MoveAI;
+        }, 3));
         Assert.Equal(spawned + 3, g.data.numEnemy);
-        List<EnemyController> landed = g.listEnemy.Where(x => x.typeEnemy == TypeEnemy.EnemyLanding).ToList();
         Assert.NotEmpty(landed);
         Assert.All(landed, x => Assert.StartsWith("BigBoss1Path", x.GetComponent<SplineAnimator>().spline.name));
 

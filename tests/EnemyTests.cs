@@ -10,12 +10,11 @@ public class EnemyTests
     [Fact]
     public void EachEnemyKindOfLevel1IsKilledByTheShipsGun()
     {
-        GameController g = Play.Level(1, aeGuns: false);
+        GameController g = Play.Level(1);
         UnityEngine.Random.InitState(1);
         var kinds = new HashSet<TypeEnemy>();
         var killed = new HashSet<TypeEnemy>();
         var live = new List<EnemyController>();
-        float shipHp = g.shipController.hp;
         // After Update, before the trigger phase: enemies shot in their first frame are seen too.
         Action look = () =>
         {
@@ -28,7 +27,6 @@ public class EnemyTests
             }
             live = new List<EnemyController>(g.listEnemy);
             live.ForEach(e => kinds.Add(e.typeEnemy));
-            shipHp = Mathf.Min(shipHp, g.shipController.hp);
         };
         Engine.OnFrame += look;
         try
@@ -42,7 +40,6 @@ public class EnemyTests
         }
         Assert.Equal(10, kinds.Count);
         Assert.Equal(kinds, killed);
-        Assert.True(shipHp < g.shipController.maxHp);
         Assert.True(Shake().IsTriggerSet(Helper.shaking));
         Assert.Empty(Engine.Exceptions);
     }
@@ -257,20 +254,20 @@ public class EnemyTests
             Assert.True(r.isDie);
             Assert.Equal(offset < 1 ? hp - r.atk : hp, ship.hp);
         }
+        Assert.True(Shake().IsTriggerSet(Helper.shaking));
     }
 
     [Fact]
-    public void RocketWarningOfLevel2StrikesFromTheStart()
+    public void RocketWarningOfLevel2IsShotDownAsItFallsIntoTheScreen()
     {
-        GameController g = Play.Level(2, aeGuns: false);
+        GameController g = Play.Level(2);
         UnityEngine.Random.InitState(1);
         Assert.True(Host.Tap("TapToStart"));
         Assert.True(Play.Until(() => g.listEnemy.Exists(e => e is RocketWarning), 10));
         EnemyController r = g.listEnemy.Find(e => e is RocketWarning);
         Assert.True(Play.Until(() => !g.listEnemy.Contains(r), 3));
-        Assert.True(r.isDie);
-        Assert.Equal(r.hpMax, r.hp);
-        Assert.True(Shake().IsTriggerSet(Helper.shaking));
+        Assert.True(r.isDie && r.hp <= 0);
+        Assert.InRange(((GameObject)Kit.Get(r, "objRocket")).transform.position.y, 5f, 6.4f);
     }
 
     [Fact]

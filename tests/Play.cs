@@ -16,17 +16,12 @@ public static class Play
         Host.Start(scene);
     }
 
-    /// <summary>Starts the Main Menu, selects a level in the profile, then loads GamePlay; without
-    /// aeGuns the ship fires only its straight gun, for fights paced without the AE guns.</summary>
-    public static GameController Level(int level, bool aeGuns = true)
+    /// <summary>Starts the Main Menu, selects a level in the profile, then loads GamePlay.</summary>
+    public static GameController Level(int level)
     {
         Start("Main Menu");
         PlayerPrefs.SetInt("CurrentLevelSelect", level);
         Host.Command("load GamePlay");
-        if (!aeGuns)
-        {
-            Kit.Set(GameController.Instance.shipController, "listGunAE", new List<WaveAEShot>());
-        }
         return GameController.Instance;
     }
 

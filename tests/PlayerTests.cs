@@ -194,6 +194,19 @@ public class PlayerTests
         Assert.True(Host.Tap("Bomb"));
         Assert.Contains("bombs: 5", Play.Lines);
         Assert.True(Play.Until(() => Play.Lines.Contains("bombs: 0"), 5));
+        Assert.Contains("camera shaken", Play.Lines);
+    }
+
+    [Fact]
+    public void BombsHurtTheEnemiesInTheirPath()
+    {
+        GameController game = Started();
+        EnemyController weak = Enemy(game, -3f, -2.5f), strong = Enemy(game, 3f, -2.5f);
+        strong.hp = 1000;
+        Assert.True(Host.Tap("Bomb"));
+        Host.Run(2f);
+        Assert.True(weak.isDie);
+        Assert.Equal(950, strong.hp);
     }
 
     [Fact]
