@@ -48,15 +48,23 @@ public static class MainMenuScene
         Kit.Watch("purchase", () => BillingServer.verifications.Count == 0 ? null : BillingServer.verifications.Last().productName + (BillingServer.verifications.Last().paid ? " paid" : " unpaid"));
     }
 
+    private static TutorialController tutorial;
+
+    /// <summary>The tutorial state outlives a scene load: it is built once and kept.</summary>
     private static void BuildTutorial(GameManager gm)
     {
-        GameObject go = Kit.Obj("TutorialController", gm.transform);
-        gm.tutorialController = go.AddComponent<TutorialController>();
-        GameObject view = Kit.Obj("TutorialView", go.transform, false);
-        view.AddComponent<Canvas>();
-        gm.tutorialController.tutorialView = Fill(view.AddComponent<TutorialView>(),
-            "canvas", view.GetComponent<Canvas>(), "tranHand", Kit.Obj("Hand", view.transform).transform, "objCircle", Kit.Obj("Circle", view.transform));
-        Kit.WatchShown(view);
+        if (tutorial == null)
+        {
+            GameObject go = Kit.Obj("TutorialController");
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            tutorial = go.AddComponent<TutorialController>();
+            GameObject view = Kit.Obj("TutorialView", go.transform, false);
+            view.AddComponent<Canvas>();
+            tutorial.tutorialView = Fill(view.AddComponent<TutorialView>(),
+                "canvas", view.GetComponent<Canvas>(), "tranHand", Kit.Obj("Hand", view.transform).transform, "objCircle", Kit.Obj("Circle", view.transform));
+        }
+        gm.tutorialController = tutorial;
+        Kit.WatchShown(tutorial.tutorialView.gameObject);
     }
 
     private static UIMainMenuController BuildMenu(Camera cam, ModeBossController modeBoss)

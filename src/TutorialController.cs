@@ -24,7 +24,8 @@ public class TutorialController : MonoBehaviour
 
     /// <summary>
     /// The campaign-only tutorial applies only when the remote flag is on and the reached level is
-    /// below 3, so levels 0 to 2 qualify. In every other case the flag is cleared.
+    /// below 3, so levels 0 to 2 qualify. In every other case the flag is cleared. When the flag is on
+    /// and that play ends, isEndTutPlay is set until the map's back button clears it.
     /// </summary>
     public void CheckTutorial()
     {
@@ -36,6 +37,7 @@ public class TutorialController : MonoBehaviour
             }
             else
             {
+                isEndTutPlay |= isOnlyPlayCampaign;
                 isOnlyPlayCampaign = false;
             }
         }

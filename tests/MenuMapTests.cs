@@ -293,4 +293,31 @@ public class MenuMapTests
             RemoteTutorial(false);
         }
     }
+
+    [Fact]
+    public void EndOfCampaignOnlyPlayPointsAtBackOnceAcrossSceneLoads()
+    {
+        Play.Start("Main Menu");
+        RemoteTutorial(true);
+        try
+        {
+            Host.Command("load Main Menu");
+            Assert.True(Gm.tutorialController.isOnlyPlayCampaign);
+            PlayerPrefs.SetInt("LevelReached", 3);
+            Host.Command("load Main Menu");
+            Assert.True(Host.Tap("BtnCampaign"));
+            Host.Run(1);
+            Assert.Contains("TutorialView shown", Play.Lines);
+            Assert.True(Host.Tap("BtnBack"));
+            Assert.Contains("TutorialView hidden", Play.Lines);
+            Assert.True(Host.Tap("BtnCampaign"));
+            Host.Run(1);
+            Assert.Equal(1, Count("TutorialView shown"));
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            RemoteTutorial(false);
+        }
+    }
 }
