@@ -758,9 +758,7 @@ public class Analytics
         data.Add("af_content_type", "inapp");
         data.Add("af_quantity", "1");
         data.Add("af_currency", priceCurrency);
-		// The revenue is formatted with the current culture's float formatting, so the decimal
-		// separator depends on the device locale.
-		data.Add("af_revenue", priceAmount.ToString()); 
+		data.Add("af_revenue", priceAmount.ToString(System.Globalization.CultureInfo.InvariantCulture)); 
         // The active scene name is reduced to a compact key. For example, "Main Menu" becomes
         // "mainmenu": spaces are removed first, then it is trimmed and lowercased.
         data.Add("screen", SceneManager.GetActiveScene().name.Replace(" ", string.Empty).Trim().ToLower());
@@ -781,7 +779,7 @@ public class Analytics
         data.Add("af_content_type", "inapp");
         data.Add("af_quantity", "1");
         data.Add("af_currency", priceCurrency);
-		data.Add("af_revenue", priceAmount.ToString()); 
+		data.Add("af_revenue", priceAmount.ToString(System.Globalization.CultureInfo.InvariantCulture)); 
         data.Add("screen", SceneManager.GetActiveScene().name.Replace(" ", string.Empty).Trim().ToLower());
         SpaceXServices.Instance.VerifyInapp(string.Empty, receipt_data, productName, priceAmount, Helper.FromDictionaryToJson(data), priceCurrency, packageName);
     }

@@ -70,7 +70,7 @@ public class FSMStateBoss : MonoBehaviour
 
     public void SendEvent(int eventId)
     {
-        owner.SendEvent(eventId);
+        (owner != null ? owner : GetComponent<FSMBoss>()).SendEvent(eventId);
     }
 
     internal int GetId()

@@ -457,6 +457,7 @@ public class MapController : MonoBehaviour
             if (listCloudController[zone] == null)
             {
                 cloundController = Instantiate(Singleton<GameController>.Instance.data.GetCloudIngame(zone), objCloud.transform);
+                listCloudController[zone] = cloundController;
             }
             else
             {
@@ -474,6 +475,7 @@ public class MapController : MonoBehaviour
         // seconds apart.
         int numEnemy = 0;
         int i = 0;
+        int wave = currentWave;
         path.gameObject.SetActive(true);
         var dataPath = infoPath.infoWave;
         numEnemy = dataPath.listEnemy.Count;
@@ -519,7 +521,7 @@ public class MapController : MonoBehaviour
 
         // Only the coroutine for the last wave can end the level's waves, once it finishes
         // spawning.
-        if (waveCount == currentWave)
+        if (waveCount == wave)
         {
             isWaveEnd = true;
         }

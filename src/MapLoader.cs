@@ -14,8 +14,8 @@ using SkyForce;
 public class MapLoader : UICanvas
 {
     [Space(5)]
-    [SerializeField] private Color disableColor = new Color(255, 255, 255, 255);
-    [SerializeField] private Color enableColor = new Color(255, 192, 97, 255);
+    [SerializeField] private Color disableColor = new Color(1f, 1f, 1f, 1f);
+    [SerializeField] private Color enableColor = new Color(1f, 192f / 255f, 97f / 255f, 1f);
 
     public Text txtStarPassZone;
     [SerializeField] private List<ElementLevelComingSoon> elementComingSoon;
@@ -499,7 +499,7 @@ public class MapLoader : UICanvas
                 GameObject obj;
                 // Levels on the negative-x side get the right-hand box, and the rest get the
                 // left-hand one. The break keeps it to one box per level.
-                if (Singleton<UIMainMenuController>.Instance.mainCam.ScreenToWorldPoint(listElementLevel[lvl-1].transform.localPosition).x < 0)
+                if (Singleton<UIMainMenuController>.Instance.mainCam.ScreenToWorldPoint(listElementLevel[lvl-1].transform.position).x < 0)
                 {
                     obj = Instantiate(objBoxDeviceRight);
                     obj.transform.SetParent(listElementLevel[lvl-1].transform, false);

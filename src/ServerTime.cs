@@ -7,6 +7,7 @@ public class ServerTime : Singleton<ServerTime>
 {
 	public DateTime currentTimeServer;
 	public bool isHasTimeServer;
+	private float timeGetServer;
 
 	public ServerTime()
 	{
@@ -33,6 +34,7 @@ public class ServerTime : Singleton<ServerTime>
 			PlayfabHelper.GetTime(delegate(DateTime time)
 			{
 				this.currentTimeServer = time;
+				this.timeGetServer = Time.realtimeSinceStartup;
 				this.isHasTimeServer = true;
 			}, delegate()
 			{
@@ -49,6 +51,7 @@ public class ServerTime : Singleton<ServerTime>
 		PlayfabHelper.GetTime(delegate(DateTime time)
 		{
 			this.currentTimeServer = time;
+			this.timeGetServer = Time.realtimeSinceStartup;
 			this.isHasTimeServer = true;
 		}, delegate()
 		{
@@ -68,9 +71,9 @@ public class ServerTime : Singleton<ServerTime>
 		DateTime result;
 		if (this.isHasTimeServer)
 		{
-			// Adds the seconds since app start to the stored server time. For example, a stored
-			// 12:00:00 with 90 s since startup gives 12:01:30.
-			result = this.currentTimeServer.AddSeconds((double)Time.realtimeSinceStartup);
+			// Adds the seconds since the server time was fetched to it. For example, a stored
+			// 12:00:00 fetched 90 s ago gives 12:01:30.
+			result = this.currentTimeServer.AddSeconds((double)(Time.realtimeSinceStartup - this.timeGetServer));
 		}
 		else
 		{

@@ -102,7 +102,7 @@ public class SkillBombController : MonoBehaviour
 
     private void CheckDestroyBomb()
     {
-        for (int i = 0; i < listElementBomb.Count; i++)
+        for (int i = listElementBomb.Count - 1; i >= 0; i--)
         {
             if (listElementBomb[i].transform.position.y > Singleton<GameManager>.Instance.tranSideTop.position.y + 2)
             {

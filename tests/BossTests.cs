@@ -297,6 +297,9 @@ public class BossTests
         states[1].AddTransition(5, states[3]);
         small.SendEvent(5);
         Assert.Equal(3, State(small));
+        states[3].AddTransition(6, states[0]);
+        states[3].SendEvent(6); // a state's event goes to the machine it is on
+        Assert.Equal(0, State(small));
 
         BigBoss1Controller b = Next<BigBoss1Controller>();
         FSM f = b.fsmBigBoss1Controller.GameFSM;

@@ -33,10 +33,11 @@ public class ServicesTests
     static string[] Fb() { return FB.appEvents.Select(e => e.logEvent).ToArray(); }
 
     [Fact]
-    public void ServerTimeLogsInThenAnswersTheServerTimePlusRealtime()
+    public void ServerTimeLogsInThenAnswersTheServerTimePlusTheTimeSinceItsFetch()
     {
         Start("Main Menu");
         ServerTime st = ServerTime.Instance;
+        Host.Run(5); // time before the fetch is not added
         Assert.Equal(DateTime.MinValue, st.GetTime());
         Host.Run(Host.Dt);
         Assert.Equal(new[] { "LoginWithCustomID" }, PlayFabServer.calls);
@@ -45,8 +46,7 @@ public class ServicesTests
         Assert.Equal(new[] { "LoginWithCustomID", "GetTime" }, PlayFabServer.calls);
         Assert.InRange((DateTime.UtcNow - st.currentTimeServer).TotalSeconds, 0, 5);
         Host.Run(10);
-        Assert.Equal(st.currentTimeServer.AddSeconds(Time.realtimeSinceStartup), st.GetTime());
-        Assert.InRange(Time.realtimeSinceStartup, 10, 11);
+        Assert.InRange((st.GetTime() - st.currentTimeServer).TotalSeconds, 10, 10.01);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Color (RGBA floats, normally 0..1; src also stores 0..255 values).
+// Stand-in for UnityEngine.Color (RGBA floats, 0..1).
 using System;
 using System.Globalization;
 
