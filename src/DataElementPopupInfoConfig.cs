@@ -12,8 +12,4 @@ public class DataElementPopupInfoConfig
 	public Sprite imgIcon;
 
 	public string content;
-
-	public DataElementPopupInfoConfig()
-	{
-	}
 }

@@ -9,10 +9,6 @@ public class ServerTime : Singleton<ServerTime>
 	public bool isHasTimeServer;
 	private float timeGetServer;
 
-	public ServerTime()
-	{
-	}
-
 	public override void Awake()
 	{
 		base.Awake();

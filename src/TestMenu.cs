@@ -9,10 +9,6 @@ public class TestMenu : SingletonUICanvas<TestMenu>
 
 	public GameObject menuContainer;
 
-	public TestMenu()
-	{
-	}
-
 	private void Start()
 	{
 		base.canvas.renderMode = RenderMode.ScreenSpaceOverlay;
