@@ -796,7 +796,7 @@ public class Analytics
 			FirebaseAnalytics.LogEvent("spent_coin_" + storeItem.Replace(" ", "_"), storeItem.Replace(" ", "_"), value);
 			if (FB.IsInitialized)
 			{
-				FB.LogAppEvent("spent_coin_" + storeItem.Replace(" ", "_"), (float)value);
+				FB.LogAppEvent("spent_coin_" + storeItem.Replace(" ", "_"), value);
 			}
 		}
 	}
@@ -812,7 +812,7 @@ public class Analytics
 			FirebaseAnalytics.LogEvent("earn_coin_" + storeItem.Replace(" ", "_"), storeItem.Replace(" ", "_"), value);
             if (FB.IsInitialized)
 			{
-				FB.LogAppEvent("earn_coin_" + storeItem.Replace(" ", "_"), (float)value);
+				FB.LogAppEvent("earn_coin_" + storeItem.Replace(" ", "_"), value);
 			}
 		}
 	}

@@ -5,7 +5,6 @@ public class ElementLevelComingSoon : MonoBehaviour
 {
     public Button btnSelectLevel;
     public bool isComingSoon;
-    static UnityEngine.Events.UnityAction bye;
 
     /// <summary>
     /// Existing listeners are removed so the coming-soon action replaces any earlier one.

@@ -39,7 +39,7 @@ public class FSMBigBoss1Controller
     startMoveState.AddAction(startMoveAction);
     spawnEnemyState.AddAction(spawnEnemyAction);
     moveAIState.AddAction(moveAIAction);
-    moveFinishState.AddAction((moveFinishAction));
+    moveFinishState.AddAction(moveFinishAction);
 
     startMoveState.AddTransition((int)BigBoss1State.SpawnEnemy, spawnEnemyState);
     spawnEnemyState.AddTransition((int)BigBoss1State.MoveAI, moveAIState);

@@ -23,7 +23,7 @@ public class ServerTime : Singleton<ServerTime>
 	{
 		if (!PlayfabHelper.isLoggedIn())
 		{
-			PlayfabHelper.LoginPlayfab(new Action<LoginResult>(this.CallBackLogin), new Action<PlayFab.PlayFabError>(this.Error));
+			PlayfabHelper.LoginPlayfab(this.CallBackLogin, this.Error);
 		}
 		else
 		{
@@ -64,20 +64,18 @@ public class ServerTime : Singleton<ServerTime>
 
 	public DateTime GetTime()
 	{
-		DateTime result;
 		if (this.isHasTimeServer)
 		{
 			// Adds the seconds since the server time was fetched to it. For example, a stored
 			// 12:00:00 fetched 90 s ago gives 12:01:30.
-			result = this.currentTimeServer.AddSeconds((double)(Time.realtimeSinceStartup - this.timeGetServer));
+			return this.currentTimeServer.AddSeconds(Time.realtimeSinceStartup - this.timeGetServer);
 		}
 		else
 		{
 			this.LogginPlayFab();
 			// MinValue means there is no server time yet. The call above starts a login or time
 			// fetch, so a later call can return real time.
-			result = DateTime.MinValue;
+			return DateTime.MinValue;
 		}
-		return result;
 	}
 }
