@@ -10,10 +10,10 @@ public abstract class BaseBulletController : MonoBehaviour
     /// <summary>True: the shots fly at the enemy's bullet speed; false: at their own.</summary>
     protected bool isEnemyBulletSpeed;
 
-    public void InitBullet(EnemyController enemy, bool b = true)
+    public void InitBullet(EnemyController enemy, bool isEnemyBulletSpeed = true)
     {
         this.enemy = enemy;
-        isEnemyBulletSpeed = b;
+        this.isEnemyBulletSpeed = isEnemyBulletSpeed;
     }
 
     public abstract void Shoot();

@@ -533,8 +533,8 @@ public class MapController : MonoBehaviour
         // listPosEnemy must have at least as many entries as listEnemy, indexed in parallel.
         var listEnemy = waveNormal.infoWave.listEnemy;
         var listPosEnemy = waveNormal.infoWave.listPosEnemy;
-        int num = listEnemy.Count;
-        for (int i = 0; i < num; i++)
+        int count = listEnemy.Count;
+        for (int i = 0; i < count; i++)
         {
             var enemy = Singleton<GameController>.Instance.poolController.SpawnEnemy(listEnemy[i], listPosEnemy[i]).GetComponent<EnemyController>();
             enemy.InitInfor(waveNormal.infoWave);

@@ -16,17 +16,17 @@ public class TestMenu : SingletonUICanvas<TestMenu>
 
 	public void AddCommand(string command, Action action)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.menuItemPrefab);
+		GameObject menuItem = UnityEngine.Object.Instantiate<GameObject>(this.menuItemPrefab);
 
 		// Passing false keeps the prefab's local layout, so the item fits inside the container.
-		gameObject.transform.SetParent(this.menuContainer.transform, false);
+		menuItem.transform.SetParent(this.menuContainer.transform, false);
 
 		// The prefab may be stored inactive, so each new item is switched on.
-		gameObject.SetActive(true);
+		menuItem.SetActive(true);
 
-		gameObject.GetComponent<Text>().text = command;
+		menuItem.GetComponent<Text>().text = command;
 
-		gameObject.GetComponent<Button>().onClick.AddListener(delegate()
+		menuItem.GetComponent<Button>().onClick.AddListener(delegate()
 		{
 			action();
 		});

@@ -204,7 +204,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void MendedTreasureAndCrossPromotionEventsStayMended()
+    public void TreasureAndCrossPromotionEventsKeepTheirNames()
     {
         Start("Main Menu");
         FB.Init();
